@@ -1,0 +1,32 @@
+using UnityEngine;
+using Syrolin;
+using UnityEngine.UI;
+
+public class FullWorldModeConstructor : AbstractDataDependantConstructor
+{
+	[SerializeField]
+	private Text worldTitle;
+	
+	[SerializeField]
+	private LevelButton levelButton;
+	
+	[SerializeField]
+	private FaceConstructor planetFace;
+	
+	/// <summary>
+	/// Only level 1 of the current world gets a button, since full-world mode starts at the first
+	/// level.
+	/// </summary>
+	public override void DataWasFound ()
+	{
+		WorldData a = GameObjectSingleton<GameInformation>.Instance.CurrentWorldData;
+		planetFace.PlaceFace(a.PlayerPlanet);
+		
+		int worldNumber = a.World;
+
+		string newString = Loca.Get(a.WorldName);
+		
+		worldTitle.text = newString;
+		levelButton.CreateButton(a.World, 1, false);
+	}
+}

@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class GravityArea : MonoBehaviour
+{
+	[SerializeField]
+	private float gravityScaleInTrigger;
+
+	private Dictionary<Rigidbody2D, float> initialGravityScales = new Dictionary<Rigidbody2D, float>();
+
+	private void OnTriggerEnter2D(Collider2D coll)
+	{
+		Rigidbody2D attachedRigidbody = coll.attachedRigidbody;
+		// Removing first lets a second enter without an exit overwrite the entry instead of
+		// throwing on a duplicate key.
+		initialGravityScales.Remove(attachedRigidbody);
+		initialGravityScales.Add(attachedRigidbody, attachedRigidbody.gravityScale);
+		attachedRigidbody.gravityScale = gravityScaleInTrigger;
+	}
+
+	private void OnTriggerExit2D(Collider2D other)
+	{
+		float value;
+		Rigidbody2D attachedRigidbody = other.attachedRigidbody;
+		// Bodies that were never recorded keep their current scale when they leave.
+		if (initialGravityScales.TryGetValue(attachedRigidbody, out value))
+		{
+			attachedRigidbody.gravityScale = value;
+			initialGravityScales.Remove(attachedRigidbody);
+		}
+	}
+}

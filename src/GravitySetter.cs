@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class GravitySetter : MonoBehaviour
+{
+	[SerializeField]
+	private Vector2 gravityToSetOnStart = Vector2.zero;
+
+	private Vector3 initialGravity;
+
+	private void Start()
+	{
+		Game instance = Game.instance;
+		// Gravity is captured in Start, before the game starts, and is restored when the level is
+		// solved.
+		initialGravity = Physics2D.gravity;
+		instance.OnSolvedLevel += OnSolvedLevel;
+		instance.OnGameStarted += OnGameStarted;
+	}
+
+	private void OnGameStarted()
+	{
+		Physics2D.gravity = gravityToSetOnStart;
+	}
+
+	private void OnSolvedLevel()
+	{
+		Physics2D.gravity = initialGravity;
+	}
+}

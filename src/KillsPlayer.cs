@@ -1,0 +1,46 @@
+using UnityEngine;
+
+public class KillsPlayer : MonoBehaviour
+{
+	private bool currentlyHandlingKill;
+
+	[SerializeField]
+	private bool killsEnemies = true;
+
+	private void OnCollisionEnter2D(Collision2D coll)
+	{
+		// A player already inside the goal does not die.
+		if (coll.gameObject.tag == "Player")
+		{
+			NeedsToGetToGoal component = coll.gameObject.GetComponent<NeedsToGetToGoal>();
+			if (component != null)
+			{
+				if (!component.IsInGoal)
+				{
+					PlayerTriggered(coll);
+				}
+			}
+			else
+			{
+				PlayerTriggered(coll);
+			}
+		}
+		else if (coll.gameObject.tag == "Enemy" && killsEnemies)
+		{
+			coll.gameObject.GetComponent<ExplosionController>().Explode();
+		}
+		// Runs after every collision, whatever was hit.
+		AnyCollision(coll);
+	}
+
+	protected virtual void PlayerTriggered(Collision2D coll)
+	{
+		coll.gameObject.GetComponent<ExplosionController>().Explode();
+		// The death position is logged after the explosion is triggered.
+		AnalyticsManager.Died(coll.transform.position);
+	}
+
+	protected virtual void AnyCollision(Collision2D coll)
+	{
+	}
+}

@@ -1,0 +1,38 @@
+/// <summary>
+/// Values are explicit and run 0 to 31 without gaps. Renumbering changes what any stored number
+/// refers to, so new types take 32 onward.
+/// </summary>
+public enum PieceType{
+	StaticBar=0,
+	StaticCurve=1,
+	AutoTurningCross=2,
+	AutoTurningCrossConstant=3,
+	AutoTurningBar=4,
+	AutoTurningBarSpiked=5,
+	AutoSpringPad=6,
+	AutoLift=7,
+	AutoLiftScoop=8,
+	AutoSlidingBar=9,
+	TurningCross=10,
+	TurningCrossConstant=11,
+	TurningBar=12,
+	TurningBarSpiked=13,
+	SpringPad=14,
+	Lift=15,
+	LiftScoop=16,
+	SlidingBar=17,
+	TurningBarScoop=18,
+	AutoTurningBarScoop=19,
+	SpringRotator = 20,
+	LiftBucket = 21,
+	TurningBarBucket = 22,
+	TurningCrossSpiked = 23,
+	TurningCrossSpikedConstant = 24,
+	PressureButton = 25,
+	TurningBarSpikedDoubleConstant = 26,
+	LiftSpiked = 27,
+	SlidingBucket = 28,
+	SlidingBarSpiked = 29,
+	TurningBarSpikedConstant = 30,
+	EnemyPortal = 31,
+}

@@ -1,0 +1,76 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+/// <summary>
+/// Used by leaderboards to reposition it when we change the device's orientation.
+/// </summary>
+public class RepositionIfLandscapeResolution : MonoBehaviour {
+	
+	const float requiredRatio = 1.5f; //3:2
+	
+	[SerializeField]
+	GameObject dismissButton;
+
+	[SerializeField]
+	GameObject showBoardButton;
+
+	[SerializeField]
+	Transform landscapeParentTransform;
+
+	[SerializeField]
+	Transform leaderboardTransform;
+
+	float aspectRation;
+	bool isLandScape;
+	Transform originalTransform;
+	Vector3 originalPosition;
+
+	#region PROPERTIES
+	/// <summary>
+	/// This always returns false; it does not read isLandScape.
+	/// </summary>
+	public bool IsLandScape
+	{
+		get
+		{
+			return false;
+		}
+	}
+	#endregion
+
+	#region UNITY
+	void Start ()
+	{
+	}
+	#endregion
+
+	#region PUBLIC
+
+	public void SetLandscape(bool state)
+	{
+		isLandScape = state;
+
+		dismissButton.SetActive(!state);
+
+		if(showBoardButton != null)
+			showBoardButton.SetActive(!state);
+
+		// originalTransform is never assigned here, so leaving landscape reparents to null, the
+		// scene root, unless set elsewhere.
+		leaderboardTransform.SetParent(state ? landscapeParentTransform : originalTransform);
+
+		leaderboardTransform.localPosition = state ? Vector3.zero : originalPosition;
+
+		// Scale is reset because SetParent keeps the world scale, which changes localScale under a
+		// parent with a different scale.
+		leaderboardTransform.localScale = Vector3.one;
+	}
+	#endregion
+	#region UPDATE
+	void Update () {
+	
+	}
+
+	#endregion
+}
