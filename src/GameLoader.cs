@@ -22,7 +22,11 @@ public class GameLoader : MonoBehaviour {
         // In XML mode, every level shares one dynamic scene and the chosen level is passed through
         // GameInformation instead.
         if (GameObjectSingleton<GameInformation>.Instance.LoadfromXml) {
-            GameObjectSingleton<GameInformation>.Instance.SetLevel(world, level);
+            if (secretWorld) {
+                GameObjectSingleton<GameInformation>.Instance.SetSecretLevel(world, level);
+            } else {
+                GameObjectSingleton<GameInformation>.Instance.SetLevel(world, level);
+            }
             scene = "WORLD_Dynamic";
         } else {
             if (secretWorld) {

@@ -13,7 +13,7 @@ public class TimeText : MonoBehaviour {
 	/// Minutes wrap at one hour; hundredths come from dropping the last millisecond digit, so 1.257
 	/// seconds shows "00:01" and ".25".
 	/// </summary>
-	public void SetTime(float inputSeconds, bool displayMilliseconds){
+	public void SetTime(float inputSeconds, bool displayMilliseconds = true){
 		TimeSpan t = TimeSpan.FromSeconds( inputSeconds );
 		MinutesText.text = string.Format("{0:00}:{1:00}", t.Minutes, t.Seconds);
 		if(displayMilliseconds)
