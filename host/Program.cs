@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -88,7 +89,8 @@ public static class Program
 			Text needed = level.GetComponentInChildren<Text>();
 			string state = level.GetComponent<LockedByStars>() == null ? "stars " + Stars(level) + "/3"
 				: needed != null ? "locked, needs " + needed.text + " stars" : "locked";
-			Console.WriteLine("  " + level.name + ": " + state);
+			bool selected = EventSystem.current.currentSelectedGameObject == level.gameObject;
+			Console.WriteLine("  " + level.name + ": " + state + (selected ? "  <" : string.Empty));
 		}
 		return levels;
 	}
@@ -100,26 +102,15 @@ public static class Program
 	static void Play ( float seconds )
 	{
 		LevelData level = GameInformation.Instance.CurrentLevelData;
-		Console.WriteLine("== Level " + level.World + "-" + level.Level + ": " + Scenes.Ready.text + "  " + Scenes.TimeLabel.text);
+		string best = Scenes.LevelBest.gameObject.activeInHierarchy ? "  best " + Shown(Scenes.LevelBest) : string.Empty;
+		Console.WriteLine("== Level " + level.World + "-" + level.Level + ": " + Scenes.Ready.text + "  " + Scenes.TimeLabel.text + best);
 		Console.WriteLine("> presses the action key (space)");
 		Input.SetKey("space", true);
 		HostLoop.Run(3);
 		Input.SetKey("space", false);
-		string countdown = string.Empty;
-		while ( !Game.instance.gameIsRunning )
-		{
-			if ( !countdown.EndsWith(" " + Scenes.Ready.text) )
-			{
-				countdown += " " + Scenes.Ready.text;
-			}
-			HostLoop.Frame();
-		}
-		Console.WriteLine("  countdown:" + countdown);
-		for ( float left = seconds; left > 0; left -= 1f )
-		{
-			HostLoop.RunSeconds(Mathf.Min(1f, left));
-			Console.WriteLine("  time " + Scenes.TimeLabel.text);
-		}
+		Console.WriteLine("  countdown:" + Watch(Scenes.Ready, () => !Game.instance.gameIsRunning));
+		int frames = (int)Math.Round(seconds * 60);
+		Console.WriteLine("  clock:" + Watch(Scenes.TimeLabel, () => frames-- > 0));
 		GameObject planet = UnityEngine.Object.FindObjectOfType<NeedsToGetToGoal>().gameObject;
 		Portal portal = UnityEngine.Object.FindObjectOfType<Portal>();
 		Console.WriteLine("> the planet reaches the end portal");
@@ -149,6 +140,24 @@ public static class Program
 		HostLoop.Run(3);
 		Input.SetAxis("Horizontal", 0f);
 		HostLoop.Run(3);
+	}
+
+	/// <summary>
+	/// Runs frames while the condition holds; gives each text the widget showed.
+	/// </summary>
+	static string Watch ( Component widget, Func<bool> running )
+	{
+		string seen = string.Empty;
+		while ( running() )
+		{
+			string shown = widget is Text t ? t.text : ((TextMesh)widget).text;
+			if ( !seen.EndsWith(" " + shown) )
+			{
+				seen += " " + shown;
+			}
+			HostLoop.Frame();
+		}
+		return seen;
 	}
 
 	static void Until ( string scene )
