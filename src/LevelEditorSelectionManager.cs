@@ -85,6 +85,10 @@ public class LevelEditorSelectionManager : MonoBehaviour
 
 	private void Select(SelectableNode node)
 	{
+		if ( node != null && !node.gameObject.activeInHierarchy )
+		{
+			node = null;
+		}
 		if ( SelectedNode != null )
 		{
 			SelectedNode.Selected = false;

@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Facepunch.Steamworks;
+using I2.Loc;
 using SYMETRO.Social;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.Events;
 using Xunit;
 
 /// <summary>
@@ -155,5 +157,336 @@ public class MenusTests : GameTest
 		menu.ForceOpen();
 		Assert.Equal("!stars,!destroyer,!noDeath,!unlock,!perLevel", Names(content));
 		Assert.Equal("2/3", ((Text)Get(content.GetComponentsInChildren<AchievementDisplay>().Last(), "progressTextField")).text);
+	}
+
+	static HighscoreHinter Row ( bool prefab )
+	{
+		HighscoreHinter h = Make<HighscoreHinter>("row", null, false);
+		TimeText time = Child<TimeText>(h);
+		Set(time, "MinutesText", Child<Text>(time));
+		Set(time, "MillisecondText", Child<Text>(time));
+		Set(h, "nameText", Child<Text>(h));
+		Set(h, "timeDisplay", time);
+		h.gameObject.SetActive(!prefab);
+		return h;
+	}
+
+	// The results screen's board: rows, the own row, the three filter toggles wired to the board.
+	static LeaderboardManager ResultsBoard ( out SteamManager steam )
+	{
+		steam = Make<SteamManager>();
+		ToggleGroup group = Make<ToggleGroup>();
+		InternalLeaderboard board = Make<InternalLeaderboard>("board", null, false, "container", new GameObject("entries").AddComponent<RectTransform>(), "scorePrefab", Row(true).gameObject, "selfScore", Row(false), "buttonGroup", group);
+		string[] toggles = { "globalButton", "nearMeButton", "FriendsButton" };
+		UnityAction<bool>[] handlers = { board.SetGlobal, board.SetGlobalAroundUser, board.SetFriends };
+		for ( int i = 0; i < 3; i++ )
+		{
+			Toggle t = Make<Toggle>("m_Group", group);
+			t.onValueChanged.AddListener(handlers[i]);
+			Set(board, toggles[i], t);
+		}
+		board.gameObject.SetActive(true);
+		return Make<LeaderboardManager>("internalLeaderboard", board, "repositioner", Make<RepositionIfLandscapeResolution>());
+	}
+
+	static HighscoreHinter[] Rows ( LeaderboardManager lm )
+	{
+		return ((Transform)Get(lm.internalLeaderboard, "container")).GetComponentsInChildren<HighscoreHinter>();
+	}
+
+	static string Shown ( HighscoreHinter row )
+	{
+		return row.NameText.text + " " + ((Text)Get(row.TimeDisplay, "MinutesText")).text + ((Text)Get(row.TimeDisplay, "MillisecondText")).text;
+	}
+
+	[Fact]
+	public void LeaderboardSubmitsTimeInMillisecondsAndShowsRankedEntries ()
+	{
+		SocialAccess.SignedIn = true;
+		try
+		{
+			GameInformation.Instance.SetLevel(1, 2);
+			GameInformation.Instance.CurrentLevelData.RecentTimeAchieved = 61.5f;
+			SteamManager steam;
+			LeaderboardManager lm = ResultsBoard(out steam);
+			HostLoop.Frame();
+			lm.ShowCurrentLevelBoard();
+			HostLoop.Frame();
+			HighscoreHinter row = Rows(lm).Single();
+			Assert.Equal("1) Player 01:01.50", Shown(row));
+			Assert.NotEqual(Color.white, row.NameText.color);
+			Assert.Equal("1) Player 01:01.50", Shown((HighscoreHinter)Get(lm.internalLeaderboard, "selfScore")));
+
+			// The filter toggles switch the request type and reload the level's board.
+			Toggle global = (Toggle)Get(lm.internalLeaderboard, "globalButton"), nearMe = (Toggle)Get(lm.internalLeaderboard, "nearMeButton");
+			nearMe.isOn = true;
+			Assert.Equal(Leaderboard.RequestType.GlobalAroundUser, steam.CurrentRequestType);
+			((Toggle)Get(lm.internalLeaderboard, "FriendsButton")).isOn = true;
+			Assert.Equal(Leaderboard.RequestType.Friends, steam.CurrentRequestType);
+			Assert.False(nearMe.isOn);
+			steam.CurrentRequestType = Leaderboard.RequestType.Global;
+			lm.internalLeaderboard.FindCurrentRequestType();
+			Assert.True(global.isOn);
+			HostLoop.Frame();
+			Assert.Equal("1) Player 01:01.50", Shown(Rows(lm).Single()));
+
+			// Full-world mode after the world's last level: the world total to the world board, shown at once.
+			HostLoop.Reset();
+			FullWorldModeManager.Instance.FullWorldMode = true;
+			FullWorldModeManager.Instance.CurrentAdditiveTime = 100f;
+			GameInformation.Instance.SetLevel(1, 3);
+			lm = ResultsBoard(out steam);
+			HostLoop.Frame();
+			Assert.True(lm.internalLeaderboard.UseWorldBoard);
+			Assert.Equal("1) Player 01:40.00", Shown(Rows(lm).Single()));
+
+			// Not signed in: nothing is submitted.
+			HostLoop.Reset();
+			SocialAccess.SignedIn = false;
+			GameInformation.Instance.SetSecretLevel(3, 1);
+			GameInformation.Instance.CurrentLevelData.RecentTimeAchieved = 5f;
+			lm = ResultsBoard(out steam);
+			HostLoop.Frame();
+			SocialAccess.SignedIn = true;
+			lm.ShowCurrentLevelBoard();
+			HostLoop.Frame();
+			Assert.Empty(Rows(lm));
+		}
+		finally
+		{
+			SocialAccess.SignedIn = false;
+		}
+	}
+
+	static WarningPrompt Prompt ()
+	{
+		Make<UnityEngine.EventSystems.EventSystem>();
+		WarningPrompt p = Make<WarningPrompt>("prompt", null, false, "defaultPlanet", Resources.LoadAll<PlayerData>(string.Empty).First());
+		Set(p, "menu", Make<DebugMenu>("container", new GameObject("box")));
+		FaceConstructor face = Make<FaceConstructor>();
+		foreach ( string f in new[] { "leftEye", "rightEye", "mouth", "body" } )
+			Set(face, f, Child<Image>(face));
+		Set(p, "faceConstructor", face);
+		foreach ( string f in new[] { "mainTextBox", "subTextBox", "confirmTextBox", "cancelTextBox" } )
+			Set(p, f, Child<Text>(p));
+		Set(p, "confirmButton", Child<Button>(p).gameObject);
+		Set(p, "cancelButton", Child<Button>(p).gameObject);
+		p.gameObject.SetActive(true);
+		return p;
+	}
+
+	static void Press ( string key )
+	{
+		Input.SetKey(key, true);
+		HostLoop.Frame();
+		Input.SetKey(key, false);
+		HostLoop.Frame();
+	}
+
+	[Fact]
+	public void WarningPromptQueuesConfirmsInOrderAndCancelRunsNothing ()
+	{
+		InputStateManager input = InputStateManager.Instance;
+		WarningPrompt prompt = Prompt();
+		Make<QuitApplication>();
+		DebugDeletePlayerPrefs deleteSave = Make<DebugDeletePlayerPrefs>();
+		Button button = Make<Button>();
+		int clicks = 0;
+		button.onClick.AddListener(() => clicks++);
+		Set(button.gameObject.AddComponent<KeyActivatedButton>(), "RActivates", true);
+		GameSaver.SaveInt("probe", 1);
+		HostLoop.Frame();
+
+		Press("r");
+		Assert.Equal(1, clicks);
+		// Quit asks first; while the prompt is up the keys are not answered.
+		Press("q");
+		Assert.True(prompt.PromptIsVisible);
+		Assert.Equal("!are_you_sure", ((Text)Get(prompt, "mainTextBox")).text);
+		Press("r");
+		Press("q");
+		deleteSave.ShowPrompt();
+		Assert.Equal(1, clicks);
+		Assert.Equal(2, ((Queue<Action>)Get(prompt, "actionQueue")).Count);
+		prompt.Cancel();
+		HostLoop.Run(2);
+		Assert.False(prompt.PromptIsVisible);
+		Assert.False(Application.quitRequested);
+		Assert.True(GameSaver.HasKey("probe"));
+
+		// Confirm runs every queued action in the order queued, then closes.
+		List<string> order = new List<string>();
+		prompt.SetText("warning/clear_level_main", string.Empty);
+		prompt.ShowPrompt(() => order.Add("first"));
+		deleteSave.ShowPrompt();
+		prompt.ShowPrompt(() => order.Add(GameSaver.HasKey("probe") ? "kept" : "deleted"));
+		prompt.Confirm();
+		Assert.Equal(new[] { "first", "deleted" }, order);
+		Assert.True(Application.quitRequested);
+		Assert.False(prompt.PromptIsVisible);
+	}
+
+	static CanvasGroup BlackBar ()
+	{
+		CanvasGroup cover = Make<CanvasGroup>("bar", null, false);
+		Set(cover.gameObject.AddComponent<BlackBarController>(), "fadeDuration", 0.2f);
+		cover.gameObject.SetActive(true);
+		return cover;
+	}
+
+	static string Scene { get { return UnityEngine.SceneManagement.SceneManager.ActiveSceneName; } }
+
+	[Fact]
+	public void SceneChangesWaitForTheBlackBar ()
+	{
+		Make<LoadBackgroundScene>("SceneToLoad", "_WORLD1");
+		HostLoop.Frame();
+		Assert.Contains("_WORLD1", UnityEngine.SceneManagement.SceneManager.LoadedScenes);
+
+		// The intro shows its image for three seconds, then the bar closes and the next scene loads.
+		BlackBar();
+		Make<ForceBlackBarTransition>();
+		Make<GoToScene>("scene", "WorldSelect");
+		Type clipType = typeof(MoviePlayer).GetNestedType("VideoClip", BindingFlags.NonPublic);
+		Array clips = Array.CreateInstance(clipType, 1);
+		object clip = Activator.CreateInstance(clipType);
+		Sprite image = new Sprite();
+		Set(clip, "MobileImage", image);
+		clips.SetValue(clip, 0);
+		MoviePlayer movie = Make<MoviePlayer>("videoClips", clips, "playingFrame", Make<RawImage>(), "backgroundPanel", Make<RawImage>(), "staticFrame", Make<Image>(), "staticBackground", Make<Image>());
+		HostLoop.Frame();
+		Assert.Same(image, ((Image)Get(movie, "staticFrame")).sprite);
+		Assert.False((bool)Get(movie, "ableToSkip"));
+		HostLoop.RunSeconds(2.5f);
+		Assert.Equal("", Scene);
+		HostLoop.RunSeconds(1.5f);
+		Assert.Equal("WorldSelect", Scene);
+		Assert.Equal(1, PlayerPrefs.GetInt("HasViewedIntroMovies"));
+
+		// Leaving after a prompt: cancelled it stays, confirmed the bar closes and it goes, even paused.
+		WarningPrompt prompt = Prompt();
+		CanvasGroup cover = BlackBar();
+		GoToSceneAfterPrompt leave = Make<GoToSceneAfterPrompt>("scene", "LevelSelect");
+		leave.gameObject.AddComponent<ForceBlackBarTransition>();
+		Make<TimeScaleController>().PauseGame();
+		HostLoop.RunSeconds(1f);
+		Assert.Equal(0f, cover.alpha);
+		leave.ShowPrompt();
+		prompt.Cancel();
+		HostLoop.RunSeconds(1f);
+		Assert.Equal("WorldSelect", Scene);
+		leave.ShowPrompt();
+		prompt.Confirm();
+		HostLoop.RunSeconds(0.3f);
+		Assert.Equal(1f, cover.alpha);
+		HostLoop.RunSeconds(0.3f);
+		Assert.Equal("LevelSelect", Scene);
+		Assert.Equal(1f, Time.timeScale);
+
+		// Full-world mode picks its own scene.
+		FullWorldModeManager.Instance.FullWorldMode = true;
+		Make<GoToSceneBasedOnFullWorldMode>("scene", "PostGame", "fullWorldScene", "FullWorldPostGame").LoadSceneImmediately();
+		Assert.Equal("FullWorldPostGame", Scene);
+
+		// Replaying the current level loads it from its XML in the dynamic level scene.
+		GameInformation.Instance.SetLevel(1, 2);
+		cover = BlackBar();
+		Make<ForceBlackBarTransition>().HideBar();
+		HostLoop.RunSeconds(0.3f);
+		Assert.Equal(1f, cover.alpha);
+		Make<GoToCurrentLevel>().LoadScene();
+		HostLoop.RunSeconds(0.5f);
+		Assert.Equal("WORLD_Dynamic", Scene);
+		Assert.Equal(2, GameInformation.Instance.CurrentLevelData.Level);
+	}
+
+	[Fact]
+	public void SettingsScreensApplyResolutionLanguageFramerateAndToggles ()
+	{
+		Screen.SetResolution(1920, 1080, true);
+		Toggle fullscreen = Make<Toggle>();
+		Dropdown resolution = Make<Dropdown>();
+		ResolutionDropdown screen = Make<ResolutionDropdown>("fullscreenToggle", fullscreen, "resolutionDropdown", resolution);
+		resolution.onValueChanged.AddListener(screen.NewValue);
+		fullscreen.onValueChanged.AddListener(screen.SetFullscreen);
+		HostLoop.Frame();
+		Assert.Equal(4, resolution.options.Count);
+		Assert.Equal("1920x1080 (60)", resolution.options[resolution.value].text);
+		Assert.True(fullscreen.isOn);
+		resolution.value = 0;
+		fullscreen.isOn = false;
+		Assert.Equal(new[] { 1280, 720 }, new[] { Screen.width, Screen.height });
+		Assert.False(Screen.fullScreen);
+		Screen.SetResolution(1920, 1080, true);
+
+		// Languages: a button, a dropdown of languages, and a dropdown whose options follow the language.
+		Dropdown languages = Make<Dropdown>("languages", null, false);
+		languages.gameObject.AddComponent<SetLanguageDropdown>();
+		languages.gameObject.SetActive(true);
+		LocalizeDropdown answers = Make<LocalizeDropdown>("_Terms", new List<string> { "warning/confirm", "warning/cancel" });
+		answers.gameObject.AddComponent<Dropdown>();
+		HostLoop.Frame();
+		Assert.Equal("English,German", string.Join(",", languages.options.Select(o => o.text)));
+		Assert.Equal("Yes,No", string.Join(",", answers.GetComponent<Dropdown>().options.Select(o => o.text)));
+		Make<SetLanguage>("_Language", "Klingon").ApplyLanguage();
+		Assert.Equal("English", LocalizationManager.CurrentLanguage);
+		languages.value = 1;
+		Assert.Equal("Ja,Nein", string.Join(",", answers.GetComponent<Dropdown>().options.Select(o => o.text)));
+		Make<SetLanguage>("_Language", "English").ApplyLanguage();
+		Assert.Equal("Yes", answers.GetComponent<Dropdown>().options[0].text);
+
+		Make<SetFramerate>("frameRate", 30);
+		Assert.Equal(30, Application.targetFrameRate);
+		FilmGrainCanvas grain = Make<CanvasGroup>("grain", null, false).gameObject.AddComponent<FilmGrainCanvas>();
+		grain.gameObject.SetActive(true);
+		grain.SetState(true);
+		Assert.Equal(0.5f, grain.GetComponent<CanvasGroup>().alpha);
+		grain.SetState(false);
+		Assert.Equal(0f, grain.GetComponent<CanvasGroup>().alpha);
+
+		// A toggle setting tells its listeners; SetValue (the toggle's own callback) leaves the toggle.
+		Toggle toggle = Make<Toggle>();
+		ToggleBasedSetting setting = Make<ToggleBasedSetting>("toggle", toggle);
+		List<bool> told = new List<bool>();
+		setting.OnActiveChanged += told.Add;
+		setting.IsOn = true;
+		setting.SetValue(false);
+		Assert.Equal(new[] { true, false }, told);
+		Assert.True(toggle.isOn);
+	}
+
+	[Fact]
+	public void MusicCrossFadesAtTheMusicVolumeAndSoundsUsePooledSources ()
+	{
+		GameInformation.Instance.GlobalVolumeMusic = 0.5f;
+		AudioClip worldSong = GameInformation.Instance.CurrentWorldData.WorldMusic;
+		Make<SetSong>();
+		HostLoop.RunSeconds(1f);
+		AudioSource[] sources = MusicPlayer.Instance.GetComponentsInChildren<AudioSource>();
+		Assert.Same(worldSong, sources[0].clip);
+		Assert.True(sources[0].isPlaying);
+		Assert.Equal(0.5f, sources[0].volume);
+
+		// A scene's own song fades in on the other source while the first fades out.
+		AudioClip menuSong = new AudioClip();
+		Make<SetSong>("song", menuSong);
+		HostLoop.RunSeconds(0.25f);
+		Assert.InRange(sources[0].volume, 0.05f, 0.45f);
+		Assert.InRange(sources[1].volume, 0.05f, 0.45f);
+		HostLoop.RunSeconds(0.5f);
+		Assert.Same(menuSong, sources[1].clip);
+		Assert.Equal(new[] { 0f, 0.5f }, new[] { sources[0].volume, sources[1].volume });
+
+		// Sounds: a new source while the others play, a stopped one is used again.
+		VariableSound talking = Sound();
+		AudioSource first = SoundSpawner.Instance.PlaySound(talking);
+		AudioSource second = SoundSpawner.Instance.PlaySound(talking, 0.5f);
+		Assert.NotSame(first, second);
+		Assert.True(first.isPlaying);
+		Assert.StartsWith("talk_", first.clip.name);
+		Assert.InRange(first.pitch, 0.7f, 1.3f);
+		Assert.InRange(second.volume, 0.4f, 0.5f);
+		HostLoop.RunSeconds(2f);
+		Assert.Same(first, SoundSpawner.Instance.PlaySound(talking));
 	}
 }

@@ -92,6 +92,29 @@ public class OutsideLibrariesTests : GameTest
 		Assert.Equal("Ja", Loca.Get("warning/confirm"));
 	}
 
+	[Fact]
+	public void ScreenHidesOnlyAfterItsTweenCompletes ()
+	{
+		PositionAwayScreen screen = new GameObject("Screen").AddComponent<PositionAwayScreen>();
+		screen.duration = 1f;
+		screen.hideDestination = new Vector3(0, 10, 0);
+		screen.hide();
+		HostLoop.RunSeconds(0.5f);
+		Assert.True(screen.gameObject.activeSelf);
+		Assert.InRange(screen.transform.position.y, 1f, 9f);
+
+		HostLoop.RunSeconds(0.6f);
+		Assert.False(screen.gameObject.activeSelf);
+		Assert.Equal(10f, screen.transform.position.y, 3);
+
+		screen.show();   // a pending hide is killed: the screen stays shown
+		screen.hide();
+		screen.show();
+		HostLoop.RunSeconds(1.1f);
+		Assert.True(screen.gameObject.activeSelf);
+		Assert.Equal(0f, screen.transform.position.y, 3);
+	}
+
 	// A results screen's leaderboard: the manager submits the level's time at Start.
 	static (LeaderboardManager, Transform) Leaderboard ()
 	{
