@@ -186,11 +186,12 @@ public abstract class AbstractInteractableLevelElement : AbstractSaveablePiece
 		if ( Automated )
 		{
 			// The schedule runs with the game (or a scripted demo), so every attempt starts alike.
-			if ( game.gameIsRunning || GameInput.triggerViaScript )
+			bool running = game.gameIsRunning || GameInput.triggerViaScript;
+			if ( running )
 			{
 				automationTime += Time.fixedDeltaTime;
 			}
-			Activated = AutomationPressed();
+			Activated = running && AutomationPressed();
 		}
 		else
 		{

@@ -5,6 +5,7 @@ using System.Reflection;
 using Facepunch.Steamworks;
 using I2.Loc;
 using SYMETRO.Social;
+using TalroDor.VSRATE;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
@@ -488,5 +489,190 @@ public class MenusTests : GameTest
 		Assert.InRange(second.volume, 0.4f, 0.5f);
 		HostLoop.RunSeconds(2f);
 		Assert.Same(first, SoundSpawner.Instance.PlaySound(talking));
+	}
+
+	// A planet that talks: its controller spawns the bubble prefab and follows it.
+	static SpeechBubbleController Speaker ( string name )
+	{
+		SpeechBubble prefab = Make<SpeechBubble>("bubble", null, false);
+		Set(prefab, "animator", Child<Animator>(prefab));
+		Set(prefab, "textField", Child<Text>(prefab));
+		foreach ( string f in new[] { "pivot", "point", "pivotUpperTarget", "pivotLowerTarget" } )
+			Set(prefab, f, Child<Transform>(prefab));
+		Set(prefab, "speechBubbleRect", Child<RectTransform>(prefab));
+		return Make<SpeechBubbleController>(name, null, true, "speechBubbleToSpawn", prefab);
+	}
+
+	static string Says ( SpeechBubbleController speaker )
+	{
+		return ((Text)Get(speaker.AttachedSpeechBubble, "textField")).text;
+	}
+
+	[Fact]
+	public void SpeechBubbleSaysTriggeredLinesInTurnAndAFailLineAfterDeaths ()
+	{
+		GameInformation.Instance.SetLevel(1, 1);
+		Make<Camera>();
+		Game game = Make<Game>();
+		SpeechBubbleController player = Speaker("player");
+		player.tag = "Player";
+		Collider2D body = player.gameObject.AddComponent<CircleCollider2D>();
+		player.gameObject.AddComponent<PlayerResetter>().MainPlayer = true;
+		SpeechTrigger trigger = Make<SpeechTrigger>("timeNeededToActivate", 0.5f, "content", new List<BubbleText> { new BubbleText("speech/planet_ingame_1", 1f), new BubbleText("speech/planet_fail_1", 1f) });
+		HostLoop.Frame();
+		Assert.Same(GameInformation.Instance.CurrentPlayer.sound_Talking, player.AttachedSpeechBubble.TalkingSound);
+
+		game.startGame();
+		trigger.gameObject.SendMessage("OnTriggerEnter2D", body);
+		for ( int i = 0; i < 40; i++ )
+		{
+			trigger.gameObject.SendMessage("OnTriggerStay2D", body);
+			HostLoop.Frame();
+		}
+		Assert.Equal("Here we go!", Says(player));
+		HostLoop.RunSeconds(1f);
+		Assert.Equal("Here we go!", Says(player));
+		HostLoop.RunSeconds(0.8f);
+		Assert.Equal("Oops.", Says(player));
+		HostLoop.RunSeconds(2f);
+
+		// The first start counts no death; after the second death a fail line comes.
+		Make<SpeechDuringGame>("deathsNeededMinimum", 2, "deathsNeededMaximum", 3);
+		HostLoop.RunSeconds(0.6f);
+		Text said = (Text)Get(player.AttachedSpeechBubble, "textField");
+		said.text = "";
+		game.startGame();
+		game.startGame();
+		HostLoop.RunSeconds(0.2f);
+		Assert.Equal("", said.text);
+		game.startGame();
+		HostLoop.RunSeconds(0.2f);
+		Assert.Equal("Oops.", said.text);
+	}
+
+	[Fact]
+	public void ResultsSpeechComesEverySecondToFourthTimeAndTheCutsceneMovesOn ()
+	{
+		Make<Camera>();
+		BlackBar();
+		Make<ForceBlackBarTransition>();
+		Make<GoToScene>("scene", "WorldSelect");
+		SpeechBubbleController planet = Speaker("planet"), friend = Speaker("friend");
+		HostLoop.Frame();
+		int screens = 0;
+		do
+		{
+			screens++;
+			Make<SpeechAfterGame>("speechBubble", planet.AttachedSpeechBubble);
+			HostLoop.RunSeconds(0.5f);
+		}
+		while ( Says(planet) != "Made it!" && screens < 5 );
+		Assert.InRange(screens, 2, 4);
+		HostLoop.RunSeconds(2f);
+
+		// Each speaker says its line in turn; a second after the last the next scene loads.
+		Type type = typeof(CutsceneSpeechManager).GetNestedType("Dialouge", BindingFlags.NonPublic);
+		Array lines = Array.CreateInstance(type, 2);
+		SpeechBubbleController[] speakers = { friend, planet };
+		string[] words = { "speech/planet_ingame_1", "speech/planet_fail_1" };
+		for ( int i = 0; i < 2; i++ )
+		{
+			object line = Activator.CreateInstance(type);
+			Set(line, "Speaker", speakers[i]);
+			Set(line, "speech", new BubbleText(words[i], 1f));
+			lines.SetValue(line, i);
+		}
+		Make<CutsceneSpeechManager>("dialouges", lines);
+		HostLoop.RunSeconds(0.5f);
+		Assert.Equal("Here we go!", Says(friend));
+		Assert.Equal("Made it!", Says(planet));
+		HostLoop.RunSeconds(1f);
+		Assert.Equal("Oops.", Says(planet));
+		HostLoop.RunSeconds(1.5f);
+		Assert.Equal("", Scene);
+		HostLoop.RunSeconds(1f);
+		Assert.Equal("WorldSelect", Scene);
+	}
+
+	[Fact]
+	public void RateUsShowsAfterTheFirstFinishedLevelThenEveryThreeDaysUntilNeverAgain ()
+	{
+		List<LevelData> levels = GameInformation.Instance.WorldDataFromIndex(1).levelDatas;
+		GameObject window = new GameObject("window");
+		window.SetActive(false);
+		StarsManager stars = window.AddComponent<StarsManager>();
+		stars.stars = Enumerable.Range(0, 4).Select(i => Child<Image>(stars).gameObject).ToArray();
+		RateUsManager rateUs = Make<RateUsManager>("rateUsWindow", window);
+		RateUsPrompt prompt = null;
+		Func<bool> shown = () =>
+		{
+			prompt = Make<RateUsPrompt>("levelThatNeedsToBeFinished", levels[0], "lastLevel", levels[1]);
+			HostLoop.RunSeconds(1f);
+			bool open = window.activeSelf;
+			rateUs.Close();
+			return open;
+		};
+		Assert.False(shown());
+		levels[0].HighestStarsAchieved = levels[1].HighestStarsAchieved = 1;
+		Assert.True(shown());
+		stars.OnClicked(2);
+		Assert.Equal(new[] { 1f, 1f, 1f, 0f }, stars.stars.Select(s => s.GetComponent<Image>().color.a));
+
+		// Not again the same day; three days later again, unless the player said never again.
+		Assert.False(shown());
+		int today = DateTime.Now.DayOfYear;
+		PlayerPrefs.SetInt("LastPromptDate", today > 3 ? today - 3 : today + 3);
+		Assert.True(shown());
+		PlayerPrefs.SetInt("LastPromptDate", today > 3 ? today - 3 : today + 3);
+		prompt.NeverAgain();
+		Assert.False(shown());
+	}
+
+	[Fact]
+	public void SecondJoystickGivesEachPlayerTheirOwnActionColourAndGlyphs ()
+	{
+		InputStateManager.Instance.player2Id = 1;
+		Set(TwoPlayerManager.Instance, "twoPlayerEnabled", true);
+		GameObject onePlayerOnly = Make<DestroyIfNotMultiplayer>("reverse", true).gameObject;
+		GameObject twoPlayersOnly = Make<DestroyIfNotMultiplayer>().gameObject;
+		HostLoop.Frame();
+		Assert.True(onePlayerOnly != null && twoPlayersOnly == null);
+		Rewired.ReInput.ConnectJoystick(1, "pad");
+		try
+		{
+			Assert.True(TwoPlayerManager.Instance.TwoPlayerAvailable);
+			onePlayerOnly = Make<DestroyIfNotMultiplayer>("reverse", true).gameObject;
+			twoPlayersOnly = Make<DestroyIfNotMultiplayer>().gameObject;
+			Input.SetKey("joystick 1 button 0", true);
+			HostLoop.Frame();
+			Assert.True(onePlayerOnly == null && twoPlayersOnly != null);
+			Assert.True(GameInput.triggerActivated(2, false));
+			Assert.False(GameInput.triggerActivated(1, false));
+			Input.SetKey("joystick 1 button 0", false);
+			Input.SetKey("space", true);
+			HostLoop.Frame();
+			Assert.True(GameInput.triggerActivated(1, false));
+			Assert.False(GameInput.triggerActivated(2, false));
+
+			// A bar of player two's element takes player two's colour.
+			GameInformation.Instance.SetLevel(1, 1);
+			Make<Level>();
+			Bar bar = Make<Bar>("bar", Make<DummyElement>("element", null, false, "playerNumber", 2).transform, false);
+			bar.gameObject.AddComponent<LineRenderer>();
+			bar.SetInteractableColor(true);
+			Assert.Equal(GameInformation.Instance.CurrentWorldData.player2InteractableColor, bar.GetComponent<LineRenderer>().material.color);
+
+			// The glyph row shows the two players' buttons.
+			Transform row = new GameObject("row").transform;
+			DisplayGlyphs glyphs = Make<DisplayGlyphs>("glyphs", new List<GlyphType> { GlyphType.button_action }, "twoPlayerglyphs", new List<GlyphType> { GlyphType.button_p1action, GlyphType.button_p2action }, "imagePrefab", Make<Image>("image", null, false), "textPrefab", Make<Text>("text", null, false), "container", row);
+			Sprite pad = new Sprite();
+			glyphs.ShowGlyph(new[] { GlyphType.button_p2action, GlyphType.button_action, GlyphType.button_p1action }.Select(g => new GlyphMapping { glyphType = g, sprite = pad }).ToList());
+			Assert.Equal("Player 1,Player 2", string.Join(",", row.GetComponentsInChildren<Text>().Select(t => t.text)));
+			Assert.All(row.GetComponentsInChildren<Image>(), i => Assert.Same(pad, i.sprite));
+		}
+		finally
+		{
+			Rewired.ReInput.DisconnectJoystick(1);
+		}
 	}
 }
