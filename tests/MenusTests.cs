@@ -206,7 +206,7 @@ public class MenusTests : GameTest
 		SocialAccess.SignedIn = true;
 		try
 		{
-			GameInformation.Instance.SetLevel(1, 2);
+			GameInformation.Instance.SetLevel(2, 2);
 			GameInformation.Instance.CurrentLevelData.RecentTimeAchieved = 61.5f;
 			SteamManager steam;
 			LeaderboardManager lm = ResultsBoard(out steam);
@@ -235,7 +235,7 @@ public class MenusTests : GameTest
 			HostLoop.Reset();
 			FullWorldModeManager.Instance.FullWorldMode = true;
 			FullWorldModeManager.Instance.CurrentAdditiveTime = 100f;
-			GameInformation.Instance.SetLevel(1, 3);
+			GameInformation.Instance.SetLevel(2, 3);
 			lm = ResultsBoard(out steam);
 			HostLoop.Frame();
 			Assert.True(lm.internalLeaderboard.UseWorldBoard);
@@ -319,6 +319,7 @@ public class MenusTests : GameTest
 		List<string> order = new List<string>();
 		prompt.SetText("warning/clear_level_main", string.Empty);
 		prompt.ShowPrompt(() => order.Add("first"));
+		Assert.Equal("Clear the level?", ((Text)Get(prompt, "mainTextBox")).text);
 		deleteSave.ShowPrompt();
 		prompt.ShowPrompt(() => order.Add(GameSaver.HasKey("probe") ? "kept" : "deleted"));
 		prompt.Confirm();
