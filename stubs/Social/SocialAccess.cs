@@ -9,7 +9,14 @@ namespace SYMETRO.Social
 {
 	public class SocialAccess
 	{
-		public static SocialAccess Instance { get; } = new SocialAccess();
+		public static SocialAccess Instance { get; private set; } = new SocialAccess();
+
+		// Host/tests: a service with no scores, signed in by the setting again.
+		public static void Reset()
+		{
+			Instance = new SocialAccess();
+			signedIn = null;
+		}
 
 		private static bool? signedIn;
 
