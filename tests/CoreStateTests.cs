@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Rewired;
 using Syrolin;
 using UnityEngine;
@@ -366,7 +365,7 @@ public class CoreStateTests : GameTest
 		Text[] needed = Enumerable.Range(0, 3).Select(i => Label("Needed", regular)).ToArray();
 		Add<PostGameConstructor>(Obj("Post Game", canvas), "RegularDisplayContainer", regular.gameObject, "FullWorldModeDisplayContainer", Obj("Full", canvas),
 			"recentStars", Animators(regular), "recentSecretStars", Animators(regular), "bestStars", Animators(regular), "timesNeeded", needed,
-			"timesNeededAnimators", Animators(regular), "worldNameText", Label("Name", regular), "recentTimeText", TimeDisplay(regular), "bestTimeText", TimeDisplay(regular),
+			"timesNeededAnimators", Animators(regular), "worldNameText", Label("Name", regular), "recentTimeText", TimeDisplay(regular, out _), "bestTimeText", TimeDisplay(regular, out _),
 			"newHighscoreObject", Obj("New Highscore", regular), "audioSource", canvas.gameObject.AddComponent<AudioSource>());
 		canvas.gameObject.SetActive(true);
 	}
@@ -403,28 +402,7 @@ public class CoreStateTests : GameTest
 
 	static Transform Root ()
 	{
-		GameObject root = new GameObject("Root");
-		root.SetActive(false);
-		return root.transform;
-	}
-
-	static GameObject Prefab ( string name )
-	{
-		GameObject go = new GameObject(name);
-		go.SetActive(false);
-		return go;
-	}
-
-	static GameObject Obj ( string name, Transform parent )
-	{
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(parent);
-		return go;
-	}
-
-	static Text Label ( string name, Transform parent )
-	{
-		return Obj(name, parent).AddComponent<Text>();
+		return Prefab("Root").transform;
 	}
 
 	static Image[] Images ( string name, Transform parent )
@@ -437,24 +415,6 @@ public class CoreStateTests : GameTest
 		return images;
 	}
 
-	static Animator[] Animators ( Transform parent )
-	{
-		return Enumerable.Range(0, 3).Select(i => Obj("Animator", parent).AddComponent<Animator>()).ToArray();
-	}
-
-	static TimeText TimeDisplay ( Transform parent )
-	{
-		GameObject go = Obj("Time", parent);
-		return Add<TimeText>(go, "MinutesText", Label("Minutes", go.transform), "MillisecondText", Label("Milliseconds", go.transform));
-	}
-
-	static FaceConstructor Face ( Transform parent )
-	{
-		GameObject face = Obj("Face", parent);
-		return Add<FaceConstructor>(face, "body", Obj("Body", face.transform).AddComponent<Image>(), "leftEye", Obj("Left", face.transform).AddComponent<Image>(),
-			"rightEye", Obj("Right", face.transform).AddComponent<Image>(), "mouth", Obj("Mouth", face.transform).AddComponent<Image>());
-	}
-
 	/// <summary>
 	/// A component whose Awake needs its fields: set up on an inactive object, then woken.
 	/// </summary>
@@ -463,24 +423,6 @@ public class CoreStateTests : GameTest
 		Transform root = Root();
 		T component = Add<T>(Obj(typeof(T).Name, root), fields);
 		root.gameObject.SetActive(true);
-		return component;
-	}
-
-	/// <summary>
-	/// Adds a component and sets its serialized fields (name, value, ...), as a scene file would.
-	/// </summary>
-	static T Add<T> ( GameObject go, params object[] fields ) where T : Component
-	{
-		T component = go.AddComponent<T>();
-		for ( int i = 0; i < fields.Length; i += 2 )
-		{
-			FieldInfo field = null;
-			for ( Type t = typeof(T); field == null; t = t.BaseType )
-			{
-				field = t.GetField((string)fields[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			}
-			field.SetValue(component, fields[i + 1]);
-		}
 		return component;
 	}
 }

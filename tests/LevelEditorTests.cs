@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using Syrolin;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -30,8 +29,7 @@ public class LevelEditorTests : GameTest
 
 	public LevelEditorTests ()
 	{
-		scene = Obj("Editor Scene", null).transform;
-		scene.gameObject.SetActive(false);
+		scene = Prefab("Editor Scene").transform;
 		cam = Obj("Main Camera", scene).AddComponent<Camera>();
 		cam.tag = "MainCamera";
 		cam.transform.position = new Vector3(0, 0, -10);
@@ -306,8 +304,7 @@ public class LevelEditorTests : GameTest
 		Assert.Contains("<pieceType>Lift</pieceType>", Get<InputField>(raw, "inputField").text);
 
 		Obj("Game", scene).AddComponent<Game>();
-		GameObject holder = Obj("Loaded", null);
-		holder.SetActive(false);
+		GameObject holder = Prefab("Loaded");
 		List<SavingUtility.PiecePrefab> prefabs = new List<SavingUtility.PiecePrefab>
 		{
 			new SavingUtility.PiecePrefab { pieceType = PieceType.StaticBar, prefab = barPrefab },
@@ -339,7 +336,7 @@ public class LevelEditorTests : GameTest
 		Transform content = Obj("Content", view.transform).transform;
 		GameObject entry = Prefab("World Entry");
 		entry.AddComponent<Button>();
-		Obj("Label", entry.transform).AddComponent<Text>();
+		Label("Label", entry.transform);
 		UserLevelScrollView scrollView = Add<UserLevelScrollView>(view, "content", content, "worldButtonPrefab", entry);
 		NewUserWorldButton newWorld = Obj("New World", view.transform).AddComponent<NewUserWorldButton>();
 		NewUserLevelButton newLevel = Obj("New Level", view.transform).AddComponent<NewUserLevelButton>();
@@ -365,9 +362,9 @@ public class LevelEditorTests : GameTest
 		Assert.Equal(2, XmlUtility.LoadXml(Path.Combine(root, "Temp", "Temp.xml")).Pieces.Count);
 		Assert.Equal(new[] { "Moon", "Temp" }, GameObjectSingleton<UserLevelLoader>.Instance.UserWorlds.ConvertAll(w => w.name));
 
-		Set(GameObjectSingleton<GameInformation>.Instance, typeof(GameInformation), "userLevelsInMenuEnabled", true);
+		Set(GameObjectSingleton<GameInformation>.Instance, "userLevelsInMenuEnabled", true);
 		GameObject button = Prefab("World Button");
-		Obj("Name", button.transform).AddComponent<Text>();
+		Label("Name", button.transform);
 		Face(button.transform);
 		Add<WorldButton>(button, "bonusWorldIcon", Obj("Bonus", button.transform));
 		GameObject locked = Prefab("Locked World");
@@ -467,8 +464,7 @@ public class LevelEditorTests : GameTest
 	/// </summary>
 	Dictionary<string, AbstractSetterPanel> InfoPanel ( out Text x, out Text rotation )
 	{
-		GameObject info = Obj("Info Panel", null);
-		info.SetActive(false);
+		GameObject info = Prefab("Info Panel");
 		info.AddComponent<Animator>();
 		Transform search = Obj("Panels", info.transform).transform;
 		Dictionary<string, AbstractSetterPanel> panels = new Dictionary<string, AbstractSetterPanel>();
@@ -479,9 +475,9 @@ public class LevelEditorTests : GameTest
 			AbstractSliderSetterPanel panel = (AbstractSliderSetterPanel)go.AddComponent(type);
 			Slider slider = Obj("Slider", go.transform).AddComponent<Slider>();
 			slider.onValueChanged.AddListener(panel.SetValue);
-			Set(panel, typeof(AbstractSliderSetterPanel), "slider", slider);
-			Set(panel, typeof(AbstractSliderSetterPanel), "input", Obj("Input", go.transform).AddComponent<InputField>());
-			Set(panel, typeof(AbstractSliderSetterPanel), "sliderSnap", type == typeof(EndRotationSetterPanel) ? 15f : type == typeof(ButtonChannelSetterPanel) ? 1f : type == typeof(SizeSetterPanel) ? 0.1f : 0.5f);
+			Set(panel, "slider", slider);
+			Set(panel, "input", Obj("Input", go.transform).AddComponent<InputField>());
+			Set(panel, "sliderSnap", type == typeof(EndRotationSetterPanel) ? 15f : type == typeof(ButtonChannelSetterPanel) ? 1f : type == typeof(SizeSetterPanel) ? 0.1f : 0.5f);
 			panels[type.Name.Replace("SetterPanel", "")] = panel;
 		}
 		GameObject curves = Obj("MovementType", search);
@@ -491,9 +487,9 @@ public class LevelEditorTests : GameTest
 		buttons[1].onValueChanged.AddListener(on => movement.SetValue(1));
 		panels["MovementType"] = movement;
 
-		x = Obj("X", info.transform).AddComponent<Text>();
-		rotation = Obj("Rotation", info.transform).AddComponent<Text>();
-		Add<LevelEditorInfoPanel>(info, "xText", x, "yText", Obj("Y", info.transform).AddComponent<Text>(), "rotationText", rotation,
+		x = Label("X", info.transform);
+		rotation = Label("Rotation", info.transform);
+		Add<LevelEditorInfoPanel>(info, "xText", x, "yText", Label("Y", info.transform), "rotationText", rotation,
 			"rotationTextContainer", Obj("Rotation Box", info.transform), "panelsSearchTransform", search, "subPanelToggleGroup", info.AddComponent<ToggleGroup>());
 		info.SetActive(true);
 		HostLoop.Frame();
@@ -502,25 +498,15 @@ public class LevelEditorTests : GameTest
 
 	WarningPrompt Prompt ()
 	{
-		GameObject go = Obj("Warning Prompt", null);
-		go.SetActive(false);
+		GameObject go = Prefab("Warning Prompt");
 		WarningPrompt prompt = Add<WarningPrompt>(go, "menu", Add<DebugMenu>(go, "container", Obj("Box", go.transform)), "faceConstructor", Face(go.transform),
-			"defaultPlanet", Resources.LoadAll<PlayerData>("players")[0], "mainTextBox", Txt(go), "subTextBox", Txt(go), "confirmTextBox", Txt(go), "cancelTextBox", Txt(go),
+			"defaultPlanet", Resources.LoadAll<PlayerData>("players")[0], "mainTextBox", Label("Main", go.transform), "subTextBox", Label("Sub", go.transform),
+			"confirmTextBox", Label("Yes", go.transform), "cancelTextBox", Label("No", go.transform),
 			"confirmButton", Obj("Confirm", go.transform).AddComponent<Button>().gameObject, "cancelButton", Obj("Cancel", go.transform).AddComponent<Button>().gameObject);
 		go.SetActive(true);
 		HostLoop.Frame();
 		return prompt;
 	}
-
-	static FaceConstructor Face ( Transform parent )
-	{
-		GameObject face = Obj("Face", parent);
-		return Add<FaceConstructor>(face, "body", Img(face), "leftEye", Img(face), "rightEye", Img(face), "mouth", Img(face));
-	}
-
-	static Image Img ( GameObject parent ) { return Obj("Image", parent.transform).AddComponent<Image>(); }
-
-	static Text Txt ( GameObject parent ) { return Obj("Text", parent.transform).AddComponent<Text>(); }
 
 	ToggleBasedSetting Setting ()
 	{
@@ -586,58 +572,5 @@ public class LevelEditorTests : GameTest
 	static void Near ( Vector3 expected, Vector3 actual )
 	{
 		Assert.True(Vector3.Distance(expected, actual) < 1e-3f, "expected " + expected + ", was " + actual);
-	}
-
-	static GameObject Obj ( string name, Transform parent )
-	{
-		GameObject go = new GameObject(name);
-		if ( parent != null )
-		{
-			go.transform.SetParent(parent);
-		}
-		return go;
-	}
-
-	static GameObject Prefab ( string name )
-	{
-		GameObject go = new GameObject(name);
-		go.SetActive(false);
-		return go;
-	}
-
-	static T Add<T> ( GameObject go, params object[] fields ) where T : Component
-	{
-		T component = go.AddComponent<T>();
-		for ( int i = 0; i < fields.Length; i += 2 )
-		{
-			Set(component, typeof(T), (string)fields[i], fields[i + 1]);
-		}
-		return component;
-	}
-
-	/// <summary>
-	/// Sets a serialized field, private ones of base types included.
-	/// </summary>
-	static void Set ( object target, Type type, string name, object value )
-	{
-		Field(type, name).SetValue(target, value);
-	}
-
-	static T Get<T> ( object target, string name )
-	{
-		return (T)Field(target.GetType(), name).GetValue(target);
-	}
-
-	static FieldInfo Field ( Type type, string name )
-	{
-		for ( Type t = type; t != null; t = t.BaseType )
-		{
-			FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if ( f != null )
-			{
-				return f;
-			}
-		}
-		throw new MissingFieldException(type.Name, name);
 	}
 }

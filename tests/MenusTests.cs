@@ -17,39 +17,11 @@ using Xunit;
 /// </summary>
 public class MenusTests : GameTest
 {
-	// Sets a (private, serialized) field as the scene or prefab would hold it.
-	static void Set ( object o, string field, object value )
-	{
-		for ( Type t = o.GetType(); t != null; t = t.BaseType )
-		{
-			FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if ( f != null )
-			{
-				f.SetValue(o, value);
-				return;
-			}
-		}
-		throw new MissingFieldException(o.GetType().Name, field);
-	}
-
-	static object Get ( object o, string field )
-	{
-		for ( Type t = o.GetType(); t != null; t = t.BaseType )
-		{
-			FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if ( f != null )
-				return f.GetValue(o);
-		}
-		throw new MissingFieldException(o.GetType().Name, field);
-	}
-
 	// A component on a new object (under parent), its fields set before it wakes; a prefab stays inactive.
 	static T Make<T> ( string name, Transform parent, bool active, params object[] fields ) where T : Component
 	{
-		GameObject go = new GameObject(name);
-		go.SetActive(false);
-		if ( parent != null )
-			go.transform.SetParent(parent);
+		GameObject go = Prefab(name);
+		go.transform.SetParent(parent);
 		T c = go.GetComponent<T>() ?? go.AddComponent<T>();
 		for ( int i = 0; i < fields.Length; i += 2 )
 			Set(c, (string)fields[i], fields[i+1]);
@@ -64,8 +36,7 @@ public class MenusTests : GameTest
 
 	static T Child<T> ( Component parent ) where T : Component
 	{
-		GameObject go = new GameObject(typeof(T).Name);
-		go.transform.SetParent(parent.transform);
+		GameObject go = Obj(typeof(T).Name, parent.transform);
 		return go.GetComponent<T>() ?? go.AddComponent<T>();
 	}
 
@@ -92,7 +63,7 @@ public class MenusTests : GameTest
 
 	static string Names ( Transform content )
 	{
-		return string.Join(",", content.GetComponentsInChildren<AchievementDisplay>().Select(d => ((Text)Get(d, "nameField")).text));
+		return string.Join(",", content.GetComponentsInChildren<AchievementDisplay>().Select(d => Get<Text>(d, "nameField").text));
 	}
 
 	[Fact]
@@ -123,9 +94,9 @@ public class MenusTests : GameTest
 		Assert.Equal(1f, stars.Progress);
 		Assert.Equal(0f, unlock.Progress);
 		Assert.Equal(new[] { 2, 3 }, new[] { perLevel.CurrentAmount, perLevel.NeededAmount });
-		Assert.Equal("!stars", ((Text)Get(popup, "nameField")).text);
-		Assert.Equal("Collect 5 stars", ((Text)Get(popup, "descriptionField")).text);
-		Assert.Equal("Complete", ((Text)Get(popup, "progressTextField")).text);
+		Assert.Equal("!stars", Get<Text>(popup, "nameField").text);
+		Assert.Equal("Collect 5 stars", Get<Text>(popup, "descriptionField").text);
+		Assert.Equal("Complete", Get<Text>(popup, "progressTextField").text);
 
 		destroyer.EnemyPlanetDied();
 		Assert.Equal(0.5f, destroyer.Progress);
@@ -139,7 +110,7 @@ public class MenusTests : GameTest
 		stars.CheckAchievement();
 		Make<StarCountAchievement>("stars", null, true, "starsNeeded", 5, "achievementName", "stars");
 		HostLoop.Frame();
-		var queued = (List<AbstractAchievement>)Get(canvas, "achievementsToPop");
+		var queued = Get<List<AbstractAchievement>>(canvas, "achievementsToPop");
 		Assert.Equal(new AbstractAchievement[] { destroyer, noDeath }, queued);
 
 		// The screen rechecks all and lists the completed ones first, each group in order.
@@ -157,17 +128,14 @@ public class MenusTests : GameTest
 		screen.SetActive(true);
 		menu.ForceOpen();
 		Assert.Equal("!stars,!destroyer,!noDeath,!unlock,!perLevel", Names(content));
-		Assert.Equal("2/3", ((Text)Get(content.GetComponentsInChildren<AchievementDisplay>().Last(), "progressTextField")).text);
+		Assert.Equal("2/3", Get<Text>(content.GetComponentsInChildren<AchievementDisplay>().Last(), "progressTextField").text);
 	}
 
 	static HighscoreHinter Row ( bool prefab )
 	{
 		HighscoreHinter h = Make<HighscoreHinter>("row", null, false);
-		TimeText time = Child<TimeText>(h);
-		Set(time, "MinutesText", Child<Text>(time));
-		Set(time, "MillisecondText", Child<Text>(time));
+		Set(h, "timeDisplay", TimeDisplay(h.transform, out _));
 		Set(h, "nameText", Child<Text>(h));
-		Set(h, "timeDisplay", time);
 		h.gameObject.SetActive(!prefab);
 		return h;
 	}
@@ -192,12 +160,12 @@ public class MenusTests : GameTest
 
 	static HighscoreHinter[] Rows ( LeaderboardManager lm )
 	{
-		return ((Transform)Get(lm.internalLeaderboard, "container")).GetComponentsInChildren<HighscoreHinter>();
+		return Get<Transform>(lm.internalLeaderboard, "container").GetComponentsInChildren<HighscoreHinter>();
 	}
 
 	static string Shown ( HighscoreHinter row )
 	{
-		return row.NameText.text + " " + ((Text)Get(row.TimeDisplay, "MinutesText")).text + ((Text)Get(row.TimeDisplay, "MillisecondText")).text;
+		return row.NameText.text + " " + Get<Text>(row.TimeDisplay, "MinutesText").text + Get<Text>(row.TimeDisplay, "MillisecondText").text;
 	}
 
 	[Fact]
@@ -216,13 +184,13 @@ public class MenusTests : GameTest
 			HighscoreHinter row = Rows(lm).Single();
 			Assert.Equal("1) Player 01:01.50", Shown(row));
 			Assert.NotEqual(Color.white, row.NameText.color);
-			Assert.Equal("1) Player 01:01.50", Shown((HighscoreHinter)Get(lm.internalLeaderboard, "selfScore")));
+			Assert.Equal("1) Player 01:01.50", Shown(Get<HighscoreHinter>(lm.internalLeaderboard, "selfScore")));
 
 			// The filter toggles switch the request type and reload the level's board.
-			Toggle global = (Toggle)Get(lm.internalLeaderboard, "globalButton"), nearMe = (Toggle)Get(lm.internalLeaderboard, "nearMeButton");
+			Toggle global = Get<Toggle>(lm.internalLeaderboard, "globalButton"), nearMe = Get<Toggle>(lm.internalLeaderboard, "nearMeButton");
 			nearMe.isOn = true;
 			Assert.Equal(Leaderboard.RequestType.GlobalAroundUser, steam.CurrentRequestType);
-			((Toggle)Get(lm.internalLeaderboard, "FriendsButton")).isOn = true;
+			Get<Toggle>(lm.internalLeaderboard, "FriendsButton").isOn = true;
 			Assert.Equal(Leaderboard.RequestType.Friends, steam.CurrentRequestType);
 			Assert.False(nearMe.isOn);
 			steam.CurrentRequestType = Leaderboard.RequestType.Global;
@@ -264,10 +232,7 @@ public class MenusTests : GameTest
 		Make<UnityEngine.EventSystems.EventSystem>();
 		WarningPrompt p = Make<WarningPrompt>("prompt", null, false, "defaultPlanet", Resources.LoadAll<PlayerData>(string.Empty).First());
 		Set(p, "menu", Make<DebugMenu>("container", new GameObject("box")));
-		FaceConstructor face = Make<FaceConstructor>();
-		foreach ( string f in new[] { "leftEye", "rightEye", "mouth", "body" } )
-			Set(face, f, Child<Image>(face));
-		Set(p, "faceConstructor", face);
+		Set(p, "faceConstructor", Face(p.transform));
 		foreach ( string f in new[] { "mainTextBox", "subTextBox", "confirmTextBox", "cancelTextBox" } )
 			Set(p, f, Child<Text>(p));
 		Set(p, "confirmButton", Child<Button>(p).gameObject);
@@ -303,12 +268,12 @@ public class MenusTests : GameTest
 		// Quit asks first; while the prompt is up the keys are not answered.
 		Press("q");
 		Assert.True(prompt.PromptIsVisible);
-		Assert.Equal("!are_you_sure", ((Text)Get(prompt, "mainTextBox")).text);
+		Assert.Equal("!are_you_sure", Get<Text>(prompt, "mainTextBox").text);
 		Press("r");
 		Press("q");
 		deleteSave.ShowPrompt();
 		Assert.Equal(1, clicks);
-		Assert.Equal(2, ((Queue<Action>)Get(prompt, "actionQueue")).Count);
+		Assert.Equal(2, Get<Queue<Action>>(prompt, "actionQueue").Count);
 		prompt.Cancel();
 		HostLoop.Run(2);
 		Assert.False(prompt.PromptIsVisible);
@@ -319,7 +284,7 @@ public class MenusTests : GameTest
 		List<string> order = new List<string>();
 		prompt.SetText("warning/clear_level_main", string.Empty);
 		prompt.ShowPrompt(() => order.Add("first"));
-		Assert.Equal("Clear the level?", ((Text)Get(prompt, "mainTextBox")).text);
+		Assert.Equal("Clear the level?", Get<Text>(prompt, "mainTextBox").text);
 		deleteSave.ShowPrompt();
 		prompt.ShowPrompt(() => order.Add(GameSaver.HasKey("probe") ? "kept" : "deleted"));
 		prompt.Confirm();
@@ -357,8 +322,8 @@ public class MenusTests : GameTest
 		clips.SetValue(clip, 0);
 		MoviePlayer movie = Make<MoviePlayer>("videoClips", clips, "playingFrame", Make<RawImage>(), "backgroundPanel", Make<RawImage>(), "staticFrame", Make<Image>(), "staticBackground", Make<Image>());
 		HostLoop.Frame();
-		Assert.Same(image, ((Image)Get(movie, "staticFrame")).sprite);
-		Assert.False((bool)Get(movie, "ableToSkip"));
+		Assert.Same(image, Get<Image>(movie, "staticFrame").sprite);
+		Assert.False(Get<bool>(movie, "ableToSkip"));
 		HostLoop.RunSeconds(2.5f);
 		Assert.Equal("", Scene);
 		HostLoop.RunSeconds(1.5f);
@@ -506,7 +471,7 @@ public class MenusTests : GameTest
 
 	static string Says ( SpeechBubbleController speaker )
 	{
-		return ((Text)Get(speaker.AttachedSpeechBubble, "textField")).text;
+		return Get<Text>(speaker.AttachedSpeechBubble, "textField").text;
 	}
 
 	[Fact]
@@ -540,7 +505,7 @@ public class MenusTests : GameTest
 		// The first start counts no death; after the second death a fail line comes.
 		Make<SpeechDuringGame>("deathsNeededMinimum", 2, "deathsNeededMaximum", 3);
 		HostLoop.RunSeconds(0.6f);
-		Text said = (Text)Get(player.AttachedSpeechBubble, "textField");
+		Text said = Get<Text>(player.AttachedSpeechBubble, "textField");
 		said.text = "";
 		game.startGame();
 		game.startGame();
@@ -603,14 +568,14 @@ public class MenusTests : GameTest
 		window.SetActive(false);
 		StarsManager stars = window.AddComponent<StarsManager>();
 		stars.stars = Enumerable.Range(0, 4).Select(i => Child<Image>(stars).gameObject).ToArray();
-		RateUsManager rateUs = Make<RateUsManager>("rateUsWindow", window);
+		Make<RateUsManager>("rateUsWindow", window);
 		RateUsPrompt prompt = null;
 		Func<bool> shown = () =>
 		{
 			prompt = Make<RateUsPrompt>("levelThatNeedsToBeFinished", levels[0], "lastLevel", levels[1]);
 			HostLoop.RunSeconds(1f);
 			bool open = window.activeSelf;
-			rateUs.Close();
+			window.SetActive(false);
 			return open;
 		};
 		Assert.False(shown());

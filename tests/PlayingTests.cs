@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Com.LuisPedroFonseca.ProCamera2D;
 using Syrolin;
 using UnityEngine;
@@ -38,66 +37,12 @@ public class PlayingTests : GameTest
 
 	// ---- scenes, as the game's scenes hold them ----
 
-	static T Set<T>(T target, params object[] pairs)
-	{
-		for ( int i = 0; i < pairs.Length; i += 2 )
-		{
-			FieldInfo f = null;
-			for ( Type t = target.GetType(); f == null; t = t.BaseType )
-			{
-				f = t.GetField((string)pairs[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			}
-			f.SetValue(target, pairs[i + 1]);
-		}
-		return target;
-	}
-
-	static T Get<T>(object target, string field)
-	{
-		FieldInfo f = null;
-		for ( Type t = target.GetType(); f == null; t = t.BaseType )
-		{
-			f = t.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-		}
-		return (T)f.GetValue(target);
-	}
-
 	// Roots (and prefabs) start inactive, so Awake runs once their fields are set.
 	static GameObject Go(string name, GameObject parent = null, string tag = "Untagged")
 	{
-		GameObject g = new GameObject(name);
+		GameObject g = parent == null ? Prefab(name) : Obj(name, parent.transform);
 		g.tag = tag;
-		if ( parent == null )
-		{
-			g.SetActive(false);
-		}
-		else
-		{
-			g.transform.SetParent(parent.transform, false);
-		}
 		return g;
-	}
-
-	static T Add<T>(GameObject g, params object[] pairs) where T : Component
-	{
-		return Set(g.AddComponent<T>(), pairs);
-	}
-
-	static Text NewText(GameObject parent)
-	{
-		return Add<Text>(Go("Text", parent));
-	}
-
-	static TimeText NewTimeText(GameObject parent, out Text minutes)
-	{
-		GameObject g = Go("TimeText", parent);
-		minutes = NewText(g);
-		return Add<TimeText>(g, "MinutesText", minutes, "MillisecondText", NewText(g));
-	}
-
-	static Animator[] Animators(GameObject parent)
-	{
-		return Enumerable.Range(0, 3).Select(i => Add<Animator>(Go("A" + i, parent))).ToArray();
 	}
 
 	void BuildScene(string scene, LoadSceneMode mode)
@@ -198,7 +143,7 @@ public class PlayingTests : GameTest
 		Add<CanvasGroup>(blackBar);
 		Add<BlackBarController>(blackBar);
 		Add<ReadyGUI>(root).text = Add<TextMesh>(Go("ReadyText", root));
-		timeText = NewText(root);
+		timeText = Label("Text", root.transform);
 		Add<TimeGUI>(timeText.gameObject);
 		GameObject starBar = Go("StarBar", root);
 		starBar.AddComponent<RectTransform>().sizeDelta = new Vector2(300f, 20f);
@@ -212,14 +157,13 @@ public class PlayingTests : GameTest
 			"enabledColor", new Color32(255, 200, 0, 255), "disabledColor", new Color32(80, 80, 80, 255));
 		GameObject bestTime = Go("BestTime", root);
 		bestTimeDisplay = Go("Display", bestTime);
-		Text unused;
 		Add<Animator>(root);
 		Add<PauseMenu>(root, "buttonToSelect", Add<Button>(Go("Resume", root)),
-			"bestTimeIngame", Add<BestTimeIngame>(bestTime, "display", bestTimeDisplay, "timeText", NewTimeText(bestTimeDisplay, out unused)));
+			"bestTimeIngame", Add<BestTimeIngame>(bestTime, "display", bestTimeDisplay, "timeText", TimeDisplay(bestTimeDisplay.transform, out _)));
 		GameObject timeLeft = Go("TimeLeft", root);
 		Image bomb = Add<Image>(Go("Bomb", timeLeft));
 		Add<Animator>(bomb.gameObject);
-		timeLeftText = NewText(timeLeft);
+		timeLeftText = Label("Text", timeLeft.transform);
 		Add<TimeLeftDisplay>(timeLeft, "textDisplay", timeLeftText, "textBackground", bomb);
 	}
 
@@ -229,16 +173,17 @@ public class PlayingTests : GameTest
 		Add<BlackBarController>(root);
 		fullWorldContainer = Go("FullWorld", root);
 		newHighscore = Go("NewHighscore", root);
-		worldNameText = NewText(root);
+		worldNameText = Label("Text", root.transform);
 		Add<PostGameConstructor>(root, "RegularDisplayContainer", Go("Regular", root), "FullWorldModeDisplayContainer", fullWorldContainer,
-			"currentAdditiveTimeText", NewTimeText(root, out additiveMinutes), "recentStars", Animators(root), "recentSecretStars", Animators(root),
-			"bestStars", Animators(root), "timesNeeded", new[] { NewText(root), NewText(root), NewText(root) }, "timesNeededAnimators", Animators(root),
-			"worldNameText", worldNameText, "recentTimeText", NewTimeText(root, out recentMinutes), "bestTimeText", NewTimeText(root, out bestMinutes),
+			"currentAdditiveTimeText", TimeDisplay(root.transform, out additiveMinutes), "recentStars", Animators(root.transform),
+			"recentSecretStars", Animators(root.transform), "bestStars", Animators(root.transform),
+			"timesNeeded", new[] { Label("Text", root.transform), Label("Text", root.transform), Label("Text", root.transform) }, "timesNeededAnimators", Animators(root.transform),
+			"worldNameText", worldNameText, "recentTimeText", TimeDisplay(root.transform, out recentMinutes), "bestTimeText", TimeDisplay(root.transform, out bestMinutes),
 			"newHighscoreObject", newHighscore, "audioSource", Add<AudioSource>(root));
 		GameObject next = Go("NextLevel", root);
 		Add<CanvasGroup>(next);
 		Add<Button>(next);
-		Add<LockedByStars>(next, "starsText", NewText(next));
+		Add<LockedByStars>(next, "starsText", Label("Text", next.transform));
 		Add<GoToNextLevel>(next, "nextLevelText", Go("NextText", next));
 	}
 

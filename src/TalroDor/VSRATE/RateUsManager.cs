@@ -19,10 +19,5 @@ namespace TalroDor.VSRATE
 			if ( manager != null )
 				manager.rateUsWindow.SetActive(true);
 		}
-
-		public void Close ()
-		{
-			rateUsWindow.SetActive(false);
-		}
 	}
 }
