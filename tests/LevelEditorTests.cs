@@ -513,18 +513,6 @@ public class LevelEditorTests : GameTest
 		return Add<ToggleBasedSetting>(Obj("Setting", scene), "toggle", Obj("Toggle", scene).AddComponent<Toggle>());
 	}
 
-	string CopyAssets ()
-	{
-		string to = Path.Combine(SaveFolder, "Assets");
-		foreach ( string file in Directory.GetFiles(Application.dataPath, "*", SearchOption.AllDirectories) )
-		{
-			string target = Path.Combine(to, Path.GetRelativePath(Application.dataPath, file));
-			Directory.CreateDirectory(Path.GetDirectoryName(target));
-			File.Copy(file, target);
-		}
-		return to;
-	}
-
 	// Pointer and flows, as a player works the editor.
 
 	void Point ( float x, float y ) { Input.mousePosition = cam.WorldToScreenPoint(new Vector3(x, y, 0)); }

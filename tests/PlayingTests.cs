@@ -506,14 +506,7 @@ public class PlayingTests : GameTest
 	[Fact]
 	public void EditedElementSettingsSurviveAnXmlSaveAndLoad()
 	{
-		string assets = Path.Combine(SaveFolder, "Assets");
-		foreach ( string file in Directory.GetFiles(Application.dataPath, "*", SearchOption.AllDirectories) )
-		{
-			string copy = Path.Combine(assets, Path.GetRelativePath(Application.dataPath, file));
-			Directory.CreateDirectory(Path.GetDirectoryName(copy));
-			File.Copy(file, copy);
-		}
-		Application.dataPath = assets;
+		Application.dataPath = CopyAssets();
 		Load(1, 2);
 		Lift lift = UnityEngine.Object.FindObjectsOfType<Lift>().First(l => !l.Automated);
 		lift.speed = 3.5f;
