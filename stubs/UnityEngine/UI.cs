@@ -167,12 +167,7 @@ namespace UnityEngine.UI
 		{
 		}
 
-		public class SubmitEvent : UnityEvent<string>
-		{
-		}
-
 		public OnChangeEvent onValueChanged = new OnChangeEvent();
-		public SubmitEvent onEndEdit = new SubmitEvent();
 		[SerializeField] string m_Text = "";
 
 		public string text
