@@ -95,9 +95,6 @@ namespace UnityEngine
 				if ( type == typeof(RectTransform) ) UseRectTransform();
 				return trans;
 			}
-			foreach ( RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true) )
-				foreach ( Type t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 } )
-					if ( t != null && GetComponent(t) == null ) AddComponent(t);
 			Component c = (Component)Activator.CreateInstance(type, true);
 			Attach(c);
 			if ( activeInHierarchy ) c.Wake();
