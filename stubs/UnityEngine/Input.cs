@@ -6,7 +6,6 @@ namespace UnityEngine
 {
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
 	}
@@ -15,7 +14,6 @@ namespace UnityEngine
 	{
 		static readonly HashSet<string> held = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 		static readonly HashSet<string> down = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-		static readonly HashSet<string> up = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		static Touch[] touches = new Touch[0];
 
@@ -44,20 +42,18 @@ namespace UnityEngine
 
 		public static bool GetKey(string name) { return held.Contains(name); }
 		public static bool GetKeyDown(string name) { return down.Contains(name); }
-		public static bool GetKeyUp(string name) { return up.Contains(name); }
 
 		// Mouse buttons share the key sets as "mouse 0", "mouse 1", ... (Unity's own key names).
 		public static bool GetMouseButton(int button) { return held.Contains("mouse " + button); }
 		public static bool GetMouseButtonDown(int button) { return down.Contains("mouse " + button); }
-		public static bool GetMouseButtonUp(int button) { return up.Contains("mouse " + button); }
 
 		// Host side: a key held from now on is "down" in the first frame it is held.
 		public static void SetKey(string key, bool isHeld)
 		{
-			if (isHeld ? held.Add(key) : held.Remove(key))
-			{
-				(isHeld ? down : up).Add(key);
-			}
+			if (!isHeld)
+				held.Remove(key);
+			else if (held.Add(key))
+				down.Add(key);
 		}
 
 		public static void SetMouseButton(int button, bool isHeld)
@@ -75,11 +71,10 @@ namespace UnityEngine
 			touches = newTouches == null ? new Touch[0] : (Touch[])newTouches.Clone();
 		}
 
-		// End of a frame: nothing is "down"/"up" any more and touches have not moved since.
+		// End of a frame: nothing is "down" any more and touches have not moved since.
 		internal static void EndFrame()
 		{
 			down.Clear();
-			up.Clear();
 			for (int i = 0; i < touches.Length; i++)
 			{
 				touches[i].deltaPosition = Vector2.zero;

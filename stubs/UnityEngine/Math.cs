@@ -283,7 +283,6 @@ namespace UnityEngine
 
 		public Ray ( Vector3 origin, Vector3 direction ) { this.origin = origin; this.direction = direction.normalized; }
 
-		public Vector3 GetPoint ( float distance ) { return origin + direction * distance; }
 	}
 
 	public struct LayerMask

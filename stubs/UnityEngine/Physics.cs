@@ -8,7 +8,6 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
-		public float angularVelocity;
 		public float gravityScale = 1f;
 		public float mass = 1f;
 

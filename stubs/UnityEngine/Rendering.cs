@@ -47,12 +47,6 @@ namespace UnityEngine
 			else
 				colors[propertyName] = value;
 		}
-
-		public Color GetColor(string propertyName)
-		{
-			Color c;
-			return propertyName == "_Color" ? color : colors.TryGetValue(propertyName, out c) ? c : new Color(0f, 0f, 0f, 0f);
-		}
 	}
 
 	public class Sprite : Object
@@ -106,11 +100,6 @@ namespace UnityEngine
 		public void SetPositions(Vector3[] positions)
 		{
 			points = new List<Vector3>(positions);
-		}
-
-		public Vector3 GetPosition(int index)
-		{
-			return points[index];
 		}
 	}
 

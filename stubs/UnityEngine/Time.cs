@@ -19,7 +19,6 @@ namespace UnityEngine
 
 		public static float unscaledTime { get { return (float)unscaled_; } }
 
-		public static float realtimeSinceStartup { get { return (float)unscaled_; } }
 
 		public static int frameCount { get; internal set; }
 
