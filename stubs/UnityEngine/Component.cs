@@ -147,8 +147,6 @@ namespace UnityEngine
 			return cache[(type, name)] = m;
 		}
 
-		internal static bool Has ( object target, string name ) { return Find(target.GetType(), name) != null; }
-
 		internal static object Send ( object target, string name, object arg = null )
 		{
 			MethodInfo m = Find(target.GetType(), name);
