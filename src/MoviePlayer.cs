@@ -71,8 +71,10 @@ public class MoviePlayer : MonoBehaviour {
 
     private void Update() {
         if (ableToSkip) {
-            if (Input.anyKeyDown) {
+            if (Input.anyKeyDown && !skipActivated) {
                 skipActivated = true;
+                StopAllCoroutines();
+                finishIntro();
             }
         }
     }

@@ -320,15 +320,28 @@ public class MenusTests : GameTest
 		Sprite image = new Sprite();
 		Set(clip, "MobileImage", image);
 		clips.SetValue(clip, 0);
-		MoviePlayer movie = Make<MoviePlayer>("videoClips", clips, "playingFrame", Make<RawImage>(), "backgroundPanel", Make<RawImage>(), "staticFrame", Make<Image>(), "staticBackground", Make<Image>());
+		int loads = 0;
+		UnityEngine.SceneManagement.SceneManager.sceneLoaded += (name, mode) => loads++;
+		Func<MoviePlayer> intro = () => Make<MoviePlayer>("videoClips", clips, "playingFrame", Make<RawImage>(), "backgroundPanel", Make<RawImage>(), "staticFrame", Make<Image>(), "staticBackground", Make<Image>());
+		MoviePlayer movie = intro();
 		HostLoop.Frame();
 		Assert.Same(image, Get<Image>(movie, "staticFrame").sprite);
-		Assert.False(Get<bool>(movie, "ableToSkip"));
+		Press("space");   // not skippable the first time
 		HostLoop.RunSeconds(2.5f);
 		Assert.Equal("", Scene);
 		HostLoop.RunSeconds(1.5f);
 		Assert.Equal("WorldSelect", Scene);
 		Assert.Equal(1, PlayerPrefs.GetInt("HasViewedIntroMovies"));
+
+		// Once watched, a key skips it.
+		BlackBar();
+		Make<ForceBlackBarTransition>();
+		Make<GoToScene>("scene", "WorldSelect");
+		intro();
+		HostLoop.Frame();
+		Press("space");
+		HostLoop.RunSeconds(1f);
+		Assert.Equal(2, loads);
 
 		// Leaving after a prompt: cancelled it stays, confirmed the bar closes and it goes, even paused.
 		WarningPrompt prompt = Prompt();
