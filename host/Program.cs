@@ -20,11 +20,6 @@ public static class Program
 	{
 		float playSeconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : 4f;
 		Application.dataPath = Path.Combine(AppContext.BaseDirectory, "Assets");
-		string saves = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
-		if ( !string.IsNullOrEmpty(saves) )
-		{
-			Application.persistentDataPath = saves;
-		}
 		Directory.CreateDirectory(Application.persistentDataPath);
 		Console.WriteLine("Save folder: " + Application.persistentDataPath);
 		SceneManager.sceneLoaded += Scenes.Build;
