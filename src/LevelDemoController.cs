@@ -1,14 +1,16 @@
 using System.Collections;
 using UnityEngine;
+using Syrolin;
 
 /// <summary>
 /// Shows how a level works before the player gets it: the action is pressed by script for the
 /// first of demoTimings' seconds, released for the next, and so on. While the demo runs, ReadyGUI
 /// waits; at its end every element goes back to its start.
 /// </summary>
-public class LevelDemoController : MonoBehaviour
+public class LevelDemoController : GameObjectSingleton<LevelDemoController>
 {
-	private static LevelDemoController _instance;
+	// Each level scene has its own demo.
+	protected override bool dontDestroyOnLoad { get { return false; } }
 
 	[SerializeField]
 	private float[] demoTimings = new float[0];
@@ -22,15 +24,7 @@ public class LevelDemoController : MonoBehaviour
 	{
 		get
 		{
-			if ( _instance == null )
-			{
-				_instance = FindObjectOfType<LevelDemoController>();
-				if ( _instance == null )
-				{
-					_instance = new GameObject("LevelDemoController").AddComponent<LevelDemoController>();
-				}
-			}
-			return _instance;
+			return Instance;
 		}
 	}
 
@@ -58,8 +52,9 @@ public class LevelDemoController : MonoBehaviour
 		demoIsRunning = false;
 	}
 
-	private void OnDestroy()
+	protected override void OnDestroy()
 	{
+		base.OnDestroy();
 		if ( demoIsRunning )
 		{
 			GameInput.triggerViaScript = false;
