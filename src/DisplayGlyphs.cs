@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using Syrolin;
+using Rewired;
 
 /// <summary>
 /// Builds a row of glyph images, each followed by its localized label, inside container.
@@ -20,9 +21,36 @@ public class DisplayGlyphs : MonoBehaviour {
 	private Text textPrefab;
 	[SerializeField]
 	private Transform container;
+	[SerializeField]
+	private List<ControllerMapping> controllerMappings;
 
 	void Start () {
-		
+		ReInput.ControllerConnectedEvent += ControllerChanged;
+		ReInput.ControllerDisconnectedEvent += ControllerChanged;
+		ControllerChanged(null);
+	}
+
+	void OnDestroy () {
+		ReInput.ControllerConnectedEvent -= ControllerChanged;
+		ReInput.ControllerDisconnectedEvent -= ControllerChanged;
+	}
+
+	/// <summary>
+	/// Shows the mappings of the controller in use: the keyboard until a player owns a joystick.
+	/// </summary>
+	void ControllerChanged (ControllerStatusChangedEventArgs args) {
+		string inUse = null;
+		foreach (Player p in ReInput.players.Players) {
+			foreach (Controller c in p.controllers.Controllers) {
+				if (inUse == null || c.type == ControllerType.Joystick) {
+					inUse = c.name;
+				}
+			}
+		}
+		ControllerMapping mapping = controllerMappings.Find(m => m.controllerName == inUse);
+		if (mapping != null) {
+			ShowGlyph(mapping.glyphMappings);
+		}
 	}
 
 	void Update () {

@@ -24,15 +24,15 @@ public static class GameInput
 
 	private static bool checkInput(int player)
 	{
-		// With two players, each player only answers to its own action; player 0 never matches
-		// here.
+		// With two players, each player only answers to its own action; player 0 answers to
+		// either player's.
 		if (GameObjectSingleton<TwoPlayerManager>.Instance.TwoPlayerEnabled && GameObjectSingleton<TwoPlayerManager>.Instance.TwoPlayerAvailable)
 		{
-			if (player == 1 && InputManager.Action1Held)
+			if ((player == 0 || player == 1) && InputManager.Action1Held)
 			{
 				return true;
 			}
-			if (player == 2 && InputManager.Action2Held)
+			if ((player == 0 || player == 2) && InputManager.Action2Held)
 			{
 				return true;
 			}

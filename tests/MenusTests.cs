@@ -614,23 +614,36 @@ public class MenusTests : GameTest
 		Set(TwoPlayerManager.Instance, "twoPlayerEnabled", true);
 		GameObject onePlayerOnly = Make<DestroyIfNotMultiplayer>("reverse", true).gameObject;
 		GameObject twoPlayersOnly = Make<DestroyIfNotMultiplayer>().gameObject;
+		// The glyph row shows the keyboard's glyphs, then the pad's (the two players' buttons) once it connects.
+		Transform row = new GameObject("row").transform;
+		Sprite key = new Sprite(), pad = new Sprite();
+		Func<string, Sprite, ControllerMapping> mapping = (name, sprite) => new ControllerMapping { controllerName = name, glyphMappings = new[] { GlyphType.button_p2action, GlyphType.button_action, GlyphType.button_p1action }.Select(g => new GlyphMapping { glyphType = g, sprite = sprite }).ToList() };
+		Make<DisplayGlyphs>("glyphs", new List<GlyphType> { GlyphType.button_action }, "twoPlayerglyphs", new List<GlyphType> { GlyphType.button_p1action, GlyphType.button_p2action }, "imagePrefab", Make<Image>("image", null, false), "textPrefab", Make<Text>("text", null, false), "container", row, "controllerMappings", new List<ControllerMapping> { mapping("Keyboard", key), mapping("pad", pad) });
+		Func<string> labels = () => string.Join(",", row.GetComponentsInChildren<Text>().Select(t => t.text));
 		HostLoop.Frame();
 		Assert.True(onePlayerOnly != null && twoPlayersOnly == null);
+		Assert.Equal("Action", labels());
+		Assert.All(row.GetComponentsInChildren<Image>(), i => Assert.Same(key, i.sprite));
 		Rewired.ReInput.ConnectJoystick(1, "pad");
 		try
 		{
 			Assert.True(TwoPlayerManager.Instance.TwoPlayerAvailable);
 			onePlayerOnly = Make<DestroyIfNotMultiplayer>("reverse", true).gameObject;
 			twoPlayersOnly = Make<DestroyIfNotMultiplayer>().gameObject;
+			// Either player's action starts the countdown.
+			ReadyGUI ready = Make<ReadyGUI>("text", Make<TextMesh>());
 			Input.SetKey("joystick 1 button 0", true);
 			HostLoop.Frame();
 			Assert.True(onePlayerOnly == null && twoPlayersOnly != null);
+			Assert.Equal("3", ready.text.text);
+			Assert.Equal("Player 1,Player 2", labels());
+			Assert.All(row.GetComponentsInChildren<Image>(), i => Assert.Same(pad, i.sprite));
 			Assert.True(GameInput.triggerActivated(2, false));
 			Assert.False(GameInput.triggerActivated(1, false));
 			Input.SetKey("joystick 1 button 0", false);
 			Input.SetKey("space", true);
 			HostLoop.Frame();
-			Assert.True(GameInput.triggerActivated(1, false));
+			Assert.True(GameInput.triggerActivated(1, false) && GameInput.triggerActivated(0, false));
 			Assert.False(GameInput.triggerActivated(2, false));
 
 			// A bar of player two's element takes player two's colour.
@@ -640,14 +653,6 @@ public class MenusTests : GameTest
 			bar.gameObject.AddComponent<LineRenderer>();
 			bar.SetInteractableColor(true);
 			Assert.Equal(GameInformation.Instance.CurrentWorldData.player2InteractableColor, bar.GetComponent<LineRenderer>().material.color);
-
-			// The glyph row shows the two players' buttons.
-			Transform row = new GameObject("row").transform;
-			DisplayGlyphs glyphs = Make<DisplayGlyphs>("glyphs", new List<GlyphType> { GlyphType.button_action }, "twoPlayerglyphs", new List<GlyphType> { GlyphType.button_p1action, GlyphType.button_p2action }, "imagePrefab", Make<Image>("image", null, false), "textPrefab", Make<Text>("text", null, false), "container", row);
-			Sprite pad = new Sprite();
-			glyphs.ShowGlyph(new[] { GlyphType.button_p2action, GlyphType.button_action, GlyphType.button_p1action }.Select(g => new GlyphMapping { glyphType = g, sprite = pad }).ToList());
-			Assert.Equal("Player 1,Player 2", string.Join(",", row.GetComponentsInChildren<Text>().Select(t => t.text)));
-			Assert.All(row.GetComponentsInChildren<Image>(), i => Assert.Same(pad, i.sprite));
 		}
 		finally
 		{

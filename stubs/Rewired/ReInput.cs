@@ -124,11 +124,19 @@ namespace Rewired
 		public readonly string name;
 		internal readonly bool isJoystick;
 
+		public ControllerType type { get { return isJoystick ? ControllerType.Joystick : ControllerType.Keyboard; } }
+
 		internal Controller( string name, bool isJoystick )
 		{
 			this.name = name;
 			this.isJoystick = isJoystick;
 		}
+	}
+
+	public enum ControllerType
+	{
+		Keyboard,
+		Joystick
 	}
 
 	public class ControllerStatusChangedEventArgs : EventArgs
