@@ -15,7 +15,6 @@ public abstract class AbstractAchievement : MonoBehaviour
 	private Sprite achievementLockedImage;
 
 	private int currentAmount;
-	private bool popped;
 
 	public abstract string AchievementName { get; }
 	public abstract string AchievementDescription { get; }
@@ -55,7 +54,6 @@ public abstract class AbstractAchievement : MonoBehaviour
 
 	protected virtual void OnEnable ()
 	{
-		popped = GameSaver.LoadBool(PoppedKey);
 		// Subclasses finish their setup after base.OnEnable, so the check waits one frame.
 		StartCoroutine(CheckAfterEnable());
 	}
@@ -73,13 +71,12 @@ public abstract class AbstractAchievement : MonoBehaviour
 
 	private void PopIfNewlyComplete ()
 	{
-		if ( popped || Progress < 1 )
+		if ( GameSaver.LoadBool(PoppedKey) || Progress < 1 )
 			return;
 		// Without a canvas in the scene the pop waits for a later check.
 		AchievementCanvas canvas = FindObjectOfType<AchievementCanvas>();
 		if ( canvas == null )
 			return;
-		popped = true;
 		GameSaver.SaveBool(PoppedKey, true);
 		canvas.AddAchievementToPop(this);
 	}

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Writes the text shared with the screenshot of a solved level; the results screen's share
-/// button reads the last one.
+/// Writes the text shared with the screenshot of a solved level; the results screen hands the last
+/// one to the share plug-in when it opens the share button.
 /// </summary>
 public class GenerateVSShareText : MonoBehaviour
 {

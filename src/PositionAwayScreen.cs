@@ -8,7 +8,7 @@ public class PositionAwayScreen : AbstractGUIScreen {
     // Killing earlier tweens stops a pending hide from completing and deactivating the screen
     // while it is being shown.
     Go.killAllTweensWithTarget(transform);
-    Go.to(transform, duration, new GoTweenConfig().position(Vector3.zero).setEaseType(easeType));
+    Go.to(transform, duration, new GoTweenConfig().position(showDestination).setEaseType(easeType));
   }
 
   /// <summary>

@@ -42,7 +42,7 @@ public class PostGameConstructor : MonoBehaviour {
 	AudioClip starSound, secretStarSound;
 
 	void Start(){
-		TalroDor.SharingSystem.VSSHARE.DOOpenScreenshotButton();
+		TalroDor.SharingSystem.VSSHARE.DOOpenScreenshotButton(GenerateVSShareText.ShareText);
 
 		lastLevel = GameObjectSingleton<GameInformation>.Instance.CurrentLevelData;
 

@@ -27,14 +27,11 @@ public class RepositionIfLandscapeResolution : MonoBehaviour {
 	Vector3 originalPosition;
 
 	#region PROPERTIES
-	/// <summary>
-	/// This always returns false; it does not read isLandScape.
-	/// </summary>
 	public bool IsLandScape
 	{
 		get
 		{
-			return false;
+			return isLandScape;
 		}
 	}
 	#endregion
@@ -42,6 +39,8 @@ public class RepositionIfLandscapeResolution : MonoBehaviour {
 	#region UNITY
 	void Start ()
 	{
+		originalTransform = leaderboardTransform.parent;
+		originalPosition = leaderboardTransform.localPosition;
 	}
 	#endregion
 
@@ -56,8 +55,6 @@ public class RepositionIfLandscapeResolution : MonoBehaviour {
 		if(showBoardButton != null)
 			showBoardButton.SetActive(!state);
 
-		// originalTransform is never assigned here, so leaving landscape reparents to null, the
-		// scene root, unless set elsewhere.
 		leaderboardTransform.SetParent(state ? landscapeParentTransform : originalTransform);
 
 		leaderboardTransform.localPosition = state ? Vector3.zero : originalPosition;
@@ -69,7 +66,9 @@ public class RepositionIfLandscapeResolution : MonoBehaviour {
 	#endregion
 	#region UPDATE
 	void Update () {
-	
+		aspectRation = (float)Screen.width / Screen.height;
+		if((aspectRation >= requiredRatio) != isLandScape)
+			SetLandscape(!isLandScape);
 	}
 
 	#endregion

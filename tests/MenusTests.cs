@@ -100,6 +100,9 @@ public class MenusTests : GameTest
 
 		destroyer.EnemyPlanetDied();
 		Assert.Equal(0.5f, destroyer.Progress);
+		// A newer copy (the screen loaded again) pops it first; the earlier copy, kept alive, does not pop it again.
+		PlanetDestroyerAchievement newer = Make<PlanetDestroyerAchievement>("destroyer", null, true, "planetsToDestroy", 2, "achievementName", "destroyer");
+		newer.EnemyPlanetDied();
 		destroyer.EnemyPlanetDied();
 		FullWorldModeManager.Instance.FullWorldMode = true;
 		info.SetLevel(1, 3);
@@ -111,7 +114,7 @@ public class MenusTests : GameTest
 		Make<StarCountAchievement>("stars", null, true, "starsNeeded", 5, "achievementName", "stars");
 		HostLoop.Frame();
 		var queued = Get<List<AbstractAchievement>>(canvas, "achievementsToPop");
-		Assert.Equal(new AbstractAchievement[] { destroyer, noDeath }, queued);
+		Assert.Equal(new AbstractAchievement[] { newer, noDeath }, queued);
 
 		// The screen rechecks all and lists the completed ones first, each group in order.
 		GameObject screen = new GameObject("screen");
@@ -145,7 +148,7 @@ public class MenusTests : GameTest
 	{
 		steam = Make<SteamManager>();
 		ToggleGroup group = Make<ToggleGroup>();
-		InternalLeaderboard board = Make<InternalLeaderboard>("board", null, false, "container", new GameObject("entries").AddComponent<RectTransform>(), "scorePrefab", Row(true).gameObject, "selfScore", Row(false), "buttonGroup", group);
+		InternalLeaderboard board = Make<InternalLeaderboard>("board", new GameObject("panel").transform, false, "container", new GameObject("entries").AddComponent<RectTransform>(), "scorePrefab", Row(true).gameObject, "selfScore", Row(false), "buttonGroup", group);
 		string[] toggles = { "globalButton", "nearMeButton", "FriendsButton" };
 		UnityAction<bool>[] handlers = { board.SetGlobal, board.SetGlobalAroundUser, board.SetFriends };
 		for ( int i = 0; i < 3; i++ )
@@ -155,7 +158,8 @@ public class MenusTests : GameTest
 			Set(board, toggles[i], t);
 		}
 		board.gameObject.SetActive(true);
-		return Make<LeaderboardManager>("internalLeaderboard", board, "repositioner", Make<RepositionIfLandscapeResolution>());
+		RepositionIfLandscapeResolution repositioner = Make<RepositionIfLandscapeResolution>("dismissButton", new GameObject("dismiss"), "landscapeParentTransform", new GameObject("side").transform, "leaderboardTransform", board.transform);
+		return Make<LeaderboardManager>("internalLeaderboard", board, "repositioner", repositioner);
 	}
 
 	static HighscoreHinter[] Rows ( LeaderboardManager lm )
@@ -178,9 +182,13 @@ public class MenusTests : GameTest
 			GameInformation.Instance.CurrentLevelData.RecentTimeAchieved = 61.5f;
 			SteamManager steam;
 			LeaderboardManager lm = ResultsBoard(out steam);
+			Transform panel = lm.internalLeaderboard.transform.parent;
+			// On a wide screen the board moves to its landscape place and opens by itself; narrower, it goes back.
+			HostLoop.Run(2);
+			Assert.Equal("side", lm.internalLeaderboard.transform.parent.name);
+			Screen.SetResolution(1080, 1920, true);
 			HostLoop.Frame();
-			lm.ShowCurrentLevelBoard();
-			HostLoop.Frame();
+			Assert.Same(panel, lm.internalLeaderboard.transform.parent);
 			HighscoreHinter row = Rows(lm).Single();
 			Assert.Equal("1) Player 01:01.50", Shown(row));
 			Assert.NotEqual(Color.white, row.NameText.color);
@@ -224,6 +232,7 @@ public class MenusTests : GameTest
 		finally
 		{
 			SocialAccess.SignedIn = false;
+			Screen.SetResolution(1920, 1080, true);
 		}
 	}
 
@@ -268,7 +277,7 @@ public class MenusTests : GameTest
 		// Quit asks first; while the prompt is up the keys are not answered.
 		Press("q");
 		Assert.True(prompt.PromptIsVisible);
-		Assert.Equal("!are_you_sure", Get<Text>(prompt, "mainTextBox").text);
+		Assert.Equal("Are you sure?", Get<Text>(prompt, "mainTextBox").text);
 		Press("r");
 		Press("q");
 		deleteSave.ShowPrompt();

@@ -378,7 +378,7 @@ public class PlayingTests : GameTest
 		Assert.Equal("Level 1 - 1 cleared!", worldNameText.text);
 		Assert.Equal("00:02", recentMinutes.text);
 		Assert.False(newHighscore.activeSelf);
-		Assert.Contains("1-1", GenerateVSShareText.ShareText);
+		Assert.StartsWith("OpenScreenshotButton: I solved level 1-1 in", TalroDor.SharingSystem.VSSHARE.Requests.Last());
 
 		Play(1, 1);
 		HostLoop.RunSeconds(1f);

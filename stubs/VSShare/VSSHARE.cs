@@ -5,12 +5,12 @@ namespace TalroDor.SharingSystem
 {
 	public class VSSHARE
 	{
-		// Requests in order ("TakeScreenShot", "OpenScreenshotButton", "HideScreenshotIcon").
+		// Requests in order ("TakeScreenShot", "OpenScreenshotButton: " and the text to share, "HideScreenshotIcon").
 		public static readonly List<string> Requests = new List<string>();
 
 		public static void DOTakeScreenShot() { Requests.Add( "TakeScreenShot" ); }
 
-		public static void DOOpenScreenshotButton() { Requests.Add( "OpenScreenshotButton" ); }
+		public static void DOOpenScreenshotButton( string shareText ) { Requests.Add( "OpenScreenshotButton: " + shareText ); }
 
 		public static void DOHideScreenshotIcon() { Requests.Add( "HideScreenshotIcon" ); }
 	}
