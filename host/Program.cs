@@ -105,8 +105,8 @@ public static class Program
 		Input.SetKey("space", false);
 		Console.WriteLine("  countdown:" + Watch(Scenes.Ready, () => !Game.instance.gameIsRunning));
 		int frames = (int)Math.Round(seconds * 60);
-		Console.WriteLine("  clock:" + Watch(Scenes.TimeLabel, () => frames-- > 0));
 		GameObject planet = UnityEngine.Object.FindObjectOfType<NeedsToGetToGoal>().gameObject;
+		Console.WriteLine("  clock:" + Watch(Scenes.TimeLabel, () => frames-- > 0, planet));
 		Portal portal = UnityEngine.Object.FindObjectOfType<Portal>();
 		Console.WriteLine("> the planet reaches the end portal");
 		planet.transform.position = portal.transform.position;
@@ -138,14 +138,15 @@ public static class Program
 	}
 
 	/// <summary>
-	/// Runs frames while the condition holds; gives each text the widget showed.
+	/// Runs frames while the condition holds; gives each text the widget showed, and the planet's
+	/// explosion while it is gone (until it respawns).
 	/// </summary>
-	static string Watch ( Component widget, Func<bool> running )
+	static string Watch ( Component widget, Func<bool> running, GameObject planet = null )
 	{
 		string seen = string.Empty;
 		while ( running() )
 		{
-			string shown = widget is Text t ? t.text : ((TextMesh)widget).text;
+			string shown = planet != null && !planet.activeSelf ? "[the planet explodes and respawns]" : widget is Text t ? t.text : ((TextMesh)widget).text;
 			if ( !seen.EndsWith(" " + shown) )
 			{
 				seen += " " + shown;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Marks a planet that has to reach the goal: entering the goal's trigger (an object with a
-/// Portal) puts it in the goal until the next game reset.
+/// Portal) while the game runs puts it in the goal until the next game reset.
 /// </summary>
 public class NeedsToGetToGoal : MonoBehaviour
 {
@@ -35,7 +35,7 @@ public class NeedsToGetToGoal : MonoBehaviour
 	private void OnTriggerEnter2D(Collider2D other)
 	{
 		Portal portal = other.GetComponentInParent<Portal>();
-		if ( portal != null && !IsInGoal )
+		if ( portal != null && !IsInGoal && game != null && game.gameIsRunning && game.Playing )
 		{
 			IsInGoal = true;
 			portal.PlanetEntered();

@@ -252,6 +252,7 @@ public class PlayingTests : GameTest
 		TextMesh text = UnityEngine.Object.FindObjectOfType<ReadyGUI>().text;
 		Assert.Equal("Ready?", text.text);
 		Assert.Equal(new Vector2(-7f, 4f), (Vector2)MainPlanet().transform.position);
+		MainPlanet().SendMessage("OnTriggerEnter2D", Goal()); // touching the goal before Go counts nothing
 		Assert.Single(UnityEngine.Object.FindObjectsOfType<Bar>()); // the one StaticBar of 1-1
 		Press();
 		Assert.Equal("3", text.text);
@@ -268,6 +269,8 @@ public class PlayingTests : GameTest
 		Assert.Equal("00:10", timeText.text);
 		Assert.Equal((Color)new Color32(80, 80, 80, 255), starMarkers[2].color); // past the 10 s three-star limit
 		Assert.NotEqual(starMarkers[2].color, starMarkers[1].color);
+		ReachGoal();
+		Assert.Equal("PostGame", SceneManager.ActiveSceneName);
 		NoExceptions();
 	}
 
@@ -369,6 +372,14 @@ public class PlayingTests : GameTest
 	public void ReachingTheGoalRecordsTheTimeAndShowsTheResults()
 	{
 		Game game = Play(1, 1);
+		Transform cam = UnityEngine.Object.FindObjectOfType<CameraScroll>().transform;
+		MainPlanet().transform.position = new Vector3(1f, -1f, 0f);
+		HostLoop.Frame();
+		Assert.Equal(new Vector2(1f, -1f), (Vector2)cam.position); // the camera follows the planet
+		MainPlanet().transform.position = Goal().transform.position;
+		HostLoop.Frame();
+		Vector2 toGoal = Goal().transform.position - cam.position; // in view, the camera kept within the level's bounds
+		Assert.True(toGoal.x > 0f && toGoal.x < 5f * 16 / 9 && Mathf.Abs(toGoal.y) < 5f);
 		HostLoop.RunSeconds(2f);
 		ReachGoal();
 		Assert.Equal("PostGame", SceneManager.ActiveSceneName);
