@@ -31,7 +31,16 @@ public abstract class AbstractSliderSetterPanel : AbstractSetterPanel {
 
     public override void SetValueToElement(float val, EditableElement elem) {}
 
+    /// <summary>
+    /// A typed value goes as a finished drag; a text that is no number changes nothing.
+    /// </summary>
     public void SetValue(string valString) {
+        float val;
+        if (float.TryParse(valString, out val)) {
+            initialized = true;
+            SetValue(val);
+            FinishedDragging();
+        }
     }
 
     /// <summary>

@@ -40,7 +40,7 @@ public class GameInformation : GameObjectSingleton<GameInformation>
 	public WorldData CurrentWorldData { get; private set; }
 
 	/// <summary>
-	/// Null until a level is set.
+	/// The first level of the current world until a level is set.
 	/// </summary>
 	public LevelData CurrentLevelData { get; private set; }
 
@@ -153,6 +153,7 @@ public class GameInformation : GameObjectSingleton<GameInformation>
 		// The world last chosen in world select (saved there), else the first one.
 		WorldData selected = WorldDataFromIndex(GameSaver.LoadInt(selectedWorldKey));
 		CurrentWorldData = selected != null ? selected : mainWorlds.FirstOrDefault();
+		CurrentLevelData = CurrentWorldData != null ? CurrentWorldData.levelDatas.FirstOrDefault() : null;
 	}
 
 	/// <summary>

@@ -62,6 +62,7 @@ public class LengthNode : MonoBehaviour
             clippedPosition.z = 0;
 
             transform.localPosition = clippedPosition;
+            editableElement.Distance = Mathf.Clamp(clippedPosition.y, editableElement.MinDistance, editableElement.MaxDistance);
 
             yield return null;
         }

@@ -87,7 +87,10 @@ public class MovementTypeSetterPanel : AbstractSetterPanel {
     public override void GrabValues() {
         Element = levelEditorSelectionManager.SelectedNode.Element;
         if (Element != null) {
+            // The toggle's change fired by the grab is swallowed; a toggle already on fires none.
+            initialized = false;
             buttons[(int)propertyToRead].isOn = true;
+            initialized = true;
         }
         // Evaluated even when Element is null; in that case it yields 0.
         oldValue = (int)propertyToRead;

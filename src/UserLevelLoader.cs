@@ -62,7 +62,12 @@ public class UserLevelLoader : GameObjectSingleton<UserLevelLoader>
 			Debug.Log("User level already exists: " + path);
 			return;
 		}
-		XmlUtility.SaveXml(CurrentLevelXml(), world, name);
+		string text = XmlUtility.SaveXml(CurrentLevelXml(), world, name);
+		XmlAsRawText raw = FindObjectOfType<XmlAsRawText>();
+		if ( raw != null )
+		{
+			raw.SetText(text);
+		}
 	}
 
 	private LevelXml CurrentLevelXml()

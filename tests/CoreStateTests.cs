@@ -56,7 +56,7 @@ public class CoreStateTests : GameTest
 		Assert.True(Info.IsLevelUnlocked(2, 1));
 		Assert.False(Info.IsLevelUnlocked(2, 2));
 		Assert.Equal(1, Info.CurrentWorldData.World);
-		Assert.Null(Info.CurrentLevelData);
+		Assert.Same(first, Info.CurrentLevelData);
 	}
 
 	[Fact]

@@ -153,9 +153,13 @@ public class LevelEditorTests : GameTest
 	{
 		Text x, rotation;
 		Dictionary<string, AbstractSetterPanel> panels = InfoPanel(out x, out rotation);
+		Place(-3, -1).Element.Curve = Curve(1);
 		SelectableNode node = Place(3, -1);
 		manager.SelectSelectionMode();
 		Assert.Null(selection.SelectedNode);
+		// Selecting an element of another curve, then this one, sets the toggles and adds no undo entry.
+		Press(-3, -1);
+		Release();
 		Press(3, -1);
 		Release();
 		Assert.Same(node, selection.SelectedNode);
@@ -181,6 +185,9 @@ public class LevelEditorTests : GameTest
 			Assert.Equal(edit.expected, edit.read(), 3);
 		}
 		Assert.Equal("30", Get<InputField>(panels["EndRotation"], "input").text);
+		((AbstractSliderSetterPanel)panels["Speed"]).SetValue("2.2");
+		((AbstractSliderSetterPanel)panels["Speed"]).SetValue("two");
+		Assert.Equal(2f, e.Speed);
 
 		Toggle[] curveButtons = Get<Toggle[]>(panels["MovementType"], "buttons");
 		Assert.True(curveButtons[0].isOn);
@@ -190,11 +197,15 @@ public class LevelEditorTests : GameTest
 		undo.Undo();
 		Assert.Equal(0f, e.Curve.keys[0].inTangent);
 		Assert.Equal(30f, e.EndRotation, 3);
+		undo.Undo();
+		Assert.Equal(5f, e.Speed);
 		for ( int i = edits.Length - 1; i >= 0; i-- )
 		{
 			undo.Undo();
 			Assert.Equal(before[i], edits[i].read(), 3);
 		}
+		undo.Undo();
+		Assert.False(node.Target.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -217,6 +228,7 @@ public class LevelEditorTests : GameTest
 		DragTo(2.5f, 0.2f);
 		Release();
 		Near(new Vector3(-1.3f, 1.2f, 0), length.localPosition);
+		Assert.Equal(1.2f, node.Element.Distance, 3);
 	}
 
 	[Fact]
@@ -297,11 +309,7 @@ public class LevelEditorTests : GameTest
 		{
 			level.Pieces.Add(piece.GetXmlPiece());
 		}
-		string text = XmlUtility.SaveXml(level);
-		XmlAsRawText raw = Add<XmlAsRawText>(Obj("Raw", scene), "inputField", Obj("Field", scene).AddComponent<InputField>());
-		raw.SetText(text);
-		raw.Open();
-		Assert.Contains("<pieceType>Lift</pieceType>", Get<InputField>(raw, "inputField").text);
+		XmlUtility.SaveXml(level);
 
 		Obj("Game", scene).AddComponent<Game>();
 		GameObject holder = Prefab("Loaded");
@@ -348,9 +356,11 @@ public class LevelEditorTests : GameTest
 		Assert.Equal("Moon", content.GetComponentInChildren<Text>().text);
 		Assert.Equal("Moon", scrollView.SelectedUserWorld.name);
 
+		XmlAsRawText raw = Add<XmlAsRawText>(Obj("Raw", scene), "inputField", Obj("Field", scene).AddComponent<InputField>());
 		newLevel.CreateUserLevel("First");
 		LevelXml saved = XmlUtility.LoadXml(Path.Combine(root, "Moon", "First.xml"));
 		Assert.Single(saved.Pieces);
+		Assert.Contains("<pieceType>StaticBar</pieceType>", Get<InputField>(raw, "inputField").text);
 		Assert.False(manager.UnsavedChanged);
 		Assert.False(view.activeSelf);
 
@@ -385,10 +395,10 @@ public class LevelEditorTests : GameTest
 		ManualGameInitialize initializer = Obj("Initializer", scene).AddComponent<ManualGameInitialize>();
 		List<bool> states = new List<bool>();
 		initializer.EditingStateChanged += states.Add;
-		GameObjectSingleton<GameInformation>.Instance.SetLevel(1, 1);
 		HostLoop.Frame();
 
 		initializer.SetEditing(false);
+		game.startGame();
 		initializer.SetEditing(true);
 		Assert.Equal(new[] { false, true }, states);
 		Assert.True(game.CurrentlyEditing);
@@ -482,6 +492,7 @@ public class LevelEditorTests : GameTest
 		}
 		GameObject curves = Obj("MovementType", search);
 		Toggle[] buttons = { Obj("Curve 0", curves.transform).AddComponent<Toggle>(), Obj("Curve 1", curves.transform).AddComponent<Toggle>() };
+		buttons[0].group = buttons[1].group = curves.AddComponent<ToggleGroup>();
 		MovementTypeSetterPanel movement = Add<MovementTypeSetterPanel>(curves, "curves", new[] { Curve(0), Curve(1) }, "buttons", buttons);
 		buttons[0].onValueChanged.AddListener(on => movement.SetValue(0));
 		buttons[1].onValueChanged.AddListener(on => movement.SetValue(1));
