@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Destroys itself on Awake every time; the level fields are not read.
+/// Destroys itself on Awake while level isn't complete (any star counts as completion).
 /// </summary>
 public class DestroyIfLevelIsntComplete : MonoBehaviour {
 	[SerializeField]
@@ -10,6 +10,8 @@ public class DestroyIfLevelIsntComplete : MonoBehaviour {
 	private LevelData switchLevel;
 
 	private void Awake() {
-		Destroy(gameObject);
+		if (level.HighestStarsAchieved <= 0) {
+			Destroy(gameObject);
+		}
 	}
 }

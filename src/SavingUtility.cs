@@ -37,12 +37,15 @@ public class SavingUtility : MonoBehaviour
 
 	private int targetLevel;
 
+	private TextAsset targetTextAsset;
+
 	private void Start()
 	{
 		if ( loadCurrentLevelOnStart )
 		{
 			LevelData levelData = GameObjectSingleton<GameInformation>.Instance.CurrentLevelData;
 			SetTargetLevel(levelData.World, levelData.Level);
+			targetTextAsset = levelData.XmlTextAsset;
 			LoadLevelStaggered();
 		}
 	}
@@ -51,6 +54,7 @@ public class SavingUtility : MonoBehaviour
 	{
 		targetWorld = world;
 		targetLevel = level;
+		targetTextAsset = null;
 	}
 
 	public void LoadLevelStaggered()
@@ -64,7 +68,7 @@ public class SavingUtility : MonoBehaviour
 	/// </summary>
 	private IEnumerator LoadLevelRoutine()
 	{
-		LevelXml levelXml = XmlUtility.LoadXml(targetWorld, targetLevel);
+		LevelXml levelXml = targetTextAsset != null ? XmlUtility.DeserializeTextAsset(targetTextAsset) : XmlUtility.LoadXml(targetWorld, targetLevel);
 		if ( levelXml == null )
 		{
 			Debug.LogError("No level XML for " + targetWorld + "-" + targetLevel);

@@ -6,7 +6,9 @@ public class SecretLevelPopup : MonoBehaviour {
   private LevelData level;
   [SerializeField]
   private LevelData switchLevel;
-  private void Start() {}
+  private void Start() {
+    CheckIfLevelIsComplete(level);
+  }
   private void CheckIfLevelIsComplete(LevelData _level) {
     // Any star counts as completion. The popup shows only the first time for each Modifier prefix,
     // because the key is saved afterwards either way.

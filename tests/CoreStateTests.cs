@@ -11,7 +11,7 @@ using Xunit;
 
 /// <summary>
 /// Issue 5: worlds, levels, stars and unlocking on the shipped data (worlds 1 and 2 of three
-/// levels, 1-3 needs 3 stars, world 2 needs 6; secret world 3), and the encrypted save.
+/// levels, 1-3 needs 3 stars, world 2 needs 6, a bonus world; secret world 1), and the encrypted save.
 /// </summary>
 public class CoreStateTests : GameTest
 {
@@ -27,7 +27,7 @@ public class CoreStateTests : GameTest
 		storage.UnlockLevel(1, 2, false);
 		storage.SetBestTime(1, 2, false, 18f);
 		storage.SetHighestStars(1, 2, false, 2);
-		storage.SetHighestStars(3, 1, true, 1);
+		storage.SetHighestStars(1, 1, true, 1);
 		HostLoop.Frame();
 		HostLoop.Reset();
 
@@ -62,6 +62,7 @@ public class CoreStateTests : GameTest
 	[Fact]
 	public void WorldSelectListsWorldsByLockAndChoosingOneOpensItsLevelSelect ()
 	{
+		Info.SetSecretLevel(1, 1); // back from the secret level: world 1's page
 		Transform canvas = Canvas();
 		Text selected = Label("Selected World", canvas);
 		Text required = Label("Stars Required", canvas);
@@ -77,7 +78,9 @@ public class CoreStateTests : GameTest
 		Add<WorldButton>(button, "bonusWorldIcon", Obj("Bonus Icon", button.transform));
 		GameObject locked = Prefab("Locked World");
 		locked.AddComponent<Button>();
-		Add<BonusWorld>(locked, "bonusWorldIcon", Obj("Bonus Icon", locked.transform));
+		GameObject lockedBonus = Obj("Bonus Icon", locked.transform);
+		lockedBonus.SetActive(false);
+		Add<BonusWorld>(locked, "bonusWorldIcon", lockedBonus);
 		Transform worlds = Obj("Worlds", scroll.transform).transform;
 		Add<WorldSelectConstructor>(worlds.gameObject, "worldButtonPrefab", button, "lockedWorldPrefab", locked);
 		canvas.gameObject.SetActive(true);
@@ -85,7 +88,8 @@ public class CoreStateTests : GameTest
 
 		Assert.Equal(2, worlds.childCount);
 		Assert.NotNull(worlds.GetChild(0).GetComponent<WorldButton>());
-		Assert.NotNull(worlds.GetChild(1).GetComponent<BonusWorld>());
+		Assert.False(Get<GameObject>(worlds.GetChild(0).GetComponent<WorldButton>(), "bonusWorldIcon").activeSelf);
+		Assert.True(Get<GameObject>(worlds.GetChild(1).GetComponent<BonusWorld>(), "bonusWorldIcon").activeSelf);
 		Assert.Equal(Loca.Get("world/1"), selected.text);
 		Assert.Equal(string.Format(Loca.Get("stars_achieved"), 0, 9), required.text);
 
@@ -119,6 +123,7 @@ public class CoreStateTests : GameTest
 	{
 		Finish(1, 1, 21f);
 		Transform levels = LevelSelect();
+		Assert.Null(UnityEngine.Object.FindObjectOfType<DestroyIfLevelIsntComplete>()); // 1-3 not done: no secret entry
 
 		Assert.Equal(3, levels.childCount);
 		Image[] stars = levels.GetChild(0).GetComponentsInChildren<Image>(true).Where(i => i.name.StartsWith("Star")).ToArray();
@@ -139,8 +144,15 @@ public class CoreStateTests : GameTest
 	[Fact]
 	public void SecretLevelIsPlayedAsSecretAndCountsApart ()
 	{
-		GameLoader.LoadWorldSelect(3, true);
+		Finish(1, 3, 30f);
+		GameLoader.LoadWorldSelect(1, true);
+		WarningPrompt prompt = Prompt(out Text main, out _);
+		LevelSelect();
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<DestroyIfLevelIsntComplete>());
+		Assert.Equal(Loca.Get("warning/secret_world"), main.text);
+		prompt.Confirm();
 		Transform levels = LevelSelect();
+		Assert.False(prompt.PromptIsVisible); // once only
 		Assert.Equal(1, levels.childCount);
 
 		levels.GetChild(0).GetComponent<LevelButton>().SetLevel();
@@ -151,9 +163,9 @@ public class CoreStateTests : GameTest
 
 		Info.CurrentLevelData.RecentTimeAchieved = 5f;
 		Assert.Equal(3, Info.SecretStarsOwned);
-		Assert.Equal(0, Info.StarsOwned);
-		Assert.Equal(3, GameSaverStorage.Instance.GetHighestStars(3, 1, true));
-		Assert.Equal(0, GameSaverStorage.Instance.GetHighestStars(3, 1, false));
+		Assert.Equal(1, Info.StarsOwned); // 1-3's star only
+		Assert.Equal(3, GameSaverStorage.Instance.GetHighestStars(1, 1, true));
+		Assert.Equal(0, GameSaverStorage.Instance.GetHighestStars(1, 1, false));
 	}
 
 	[Fact]
@@ -353,6 +365,8 @@ public class CoreStateTests : GameTest
 		Add<LevelButton>(locked, "generateChildText", false);
 		Transform levels = Obj("Levels", canvas).transform;
 		Add<LevelSelectConstructor>(levels.gameObject, "worldTitle", Label("Title", canvas), "planetFace", Face(canvas), "levelButtonPrefab", button, "lockedLevelPrefab", locked);
+		LevelData gate = Info.WorldDatas[0].levelDatas[2];
+		Add<SecretLevelPopup>(Add<DestroyIfLevelIsntComplete>(Obj("Secret Entry", canvas), "level", gate).gameObject, "level", gate);
 		canvas.gameObject.SetActive(true);
 		HostLoop.Frame();
 		return levels;

@@ -212,7 +212,7 @@ public class MenusTests : GameTest
 			// Not signed in: nothing is submitted.
 			HostLoop.Reset();
 			SocialAccess.SignedIn = false;
-			GameInformation.Instance.SetSecretLevel(3, 1);
+			GameInformation.Instance.SetSecretLevel(1, 1);
 			GameInformation.Instance.CurrentLevelData.RecentTimeAchieved = 5f;
 			lm = ResultsBoard(out steam);
 			HostLoop.Frame();

@@ -385,6 +385,10 @@ public class PlayingTests : GameTest
 		ReachGoal();
 		Assert.True(newHighscore.activeSelf);
 		Assert.InRange(GameInformation.Instance.CurrentLevelData.FastestTimeAchieved, 1f, 1.2f);
+
+		GameLoader.LoadLevel(1, 1, true); // the secret 1-1 has an XML of its own, with two bars
+		HostLoop.RunSeconds(1.5f);
+		Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<Bar>().Length);
 		NoExceptions();
 	}
 
