@@ -35,7 +35,7 @@ public class NeedsToGetToGoal : MonoBehaviour
 	private void OnTriggerEnter2D(Collider2D other)
 	{
 		Portal portal = other.GetComponentInParent<Portal>();
-		if ( portal != null && !IsInGoal && game != null && game.gameIsRunning && game.Playing )
+		if ( portal != null && !IsInGoal && Portal.EntryCounts )
 		{
 			IsInGoal = true;
 			portal.PlanetEntered();

@@ -9,13 +9,21 @@ public class Portal : MonoBehaviour
 	public List<NeedsToGetToGoal> totalPlanets = new List<NeedsToGetToGoal>();
 
 	/// <summary>
+	/// An entry counts only while the game is running.
+	/// </summary>
+	public static bool EntryCounts
+	{
+		get { return Game.instance != null && Game.instance.gameIsRunning && Game.instance.Playing; }
+	}
+
+	/// <summary>
 	/// Called by a planet that entered the goal. Only a running game can be finished, and
 	/// stopping its time makes this happen once.
 	/// </summary>
 	public void PlanetEntered()
 	{
 		Game game = Game.instance;
-		if ( game == null || !game.gameIsRunning || !game.Playing || totalPlanets.Count == 0 )
+		if ( !EntryCounts || totalPlanets.Count == 0 )
 		{
 			return;
 		}
