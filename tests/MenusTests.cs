@@ -132,6 +132,17 @@ public class MenusTests : GameTest
 		menu.ForceOpen();
 		Assert.Equal("!stars,!destroyer,!noDeath,!unlock,!perLevel", Names(content));
 		Assert.Equal("2/3", Get<Text>(content.GetComponentsInChildren<AchievementDisplay>().Last(), "progressTextField").text);
+
+		// Signed in elsewhere the platform's own view shows and the screen closes; signed in on Steam it lists them.
+		SocialAccess.SignedIn = true;
+		menu.ForceClosed();
+		menu.ForceOpen();
+		Assert.False(menu.IsOpen);
+		Make<SteamManager>();
+		menu.ForceOpen();
+		Assert.True(menu.IsOpen);
+		HostLoop.Frame();
+		Assert.Equal("!stars,!destroyer,!noDeath,!unlock,!perLevel", Names(content));
 	}
 
 	static HighscoreHinter Row ( bool prefab )
