@@ -204,7 +204,7 @@ public class Bar : AbstractSaveablePiece, IColorableMaterial {
             {
                 if (transform.position != oldOriginPoint || extentionPoint.position != oldExtentionPoint)
                 {
-                    GenerateLine(extentionPoint.position);
+                    GenerateLine(transform.InverseTransformPoint(extentionPoint.position));
                     // While an extension point drives the line, the end point is moved onto it and
                     // hidden; without one it is shown again.
                     endPoint.position = extentionPoint.position;

@@ -57,6 +57,7 @@ public class BarConstructor : MonoBehaviour {
 
         lineRenderer.startWidth = wireWidth;
         points3D = ListToArray(pivotPoints);
+        lineRenderer.positionCount = points3D.Length;
         lineRenderer.SetPositions(points3D);
     }
 

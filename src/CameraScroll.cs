@@ -125,15 +125,16 @@ public class CameraScroll : MonoBehaviour
 
 	/// <summary>
 	/// On screens wider than the base, the boundaries are pulled inward by half the extra width but
-	/// never past the origin. For example, width 4.333 moves each side by 0.5.
+	/// never past the origin. For example, width 4.333 moves each side by 0.5. The pull starts from
+	/// the sides that GetBoundaries sets, so calling this again moves nothing further.
 	/// </summary>
 	void SetBorder ()
 	{
 		ProCamera2DNumericBoundaries cameraBoundaries = GetComponent<ProCamera2DNumericBoundaries>();
 
 		float snapToDevice = Mathf.Clamp((horizontalSize-baseHorizontalSize)/2, 0, float.MaxValue);
-		boundary_left  = Mathf.Clamp(boundary_left+snapToDevice, float.MinValue, originPosition.x);
-		boundary_right = Mathf.Clamp(boundary_right-snapToDevice, originPosition.x, float.MaxValue);
+		boundary_left  = Mathf.Clamp(originPosition.x - additionalLeft+snapToDevice, float.MinValue, originPosition.x);
+		boundary_right = Mathf.Clamp(originPosition.x + additionalRight-snapToDevice, originPosition.x, float.MaxValue);
 
 		cameraBoundaries.LeftBoundary = boundary_left-horizontalSize/2;
 		cameraBoundaries.RightBoundary = boundary_right+horizontalSize/2;

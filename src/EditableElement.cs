@@ -312,7 +312,7 @@ public class EditableElement : MonoBehaviour {
 			return distanceTransform.localPosition.x + distanceTransform.localPosition.y;
 		}
 		set {
-			if(distanceChangeable) {
+			if(distanceChangeable && distanceTransform != null) {
 				// Places the transform along the axis from the origin; an axis of length 2 puts
 				// value 3 at distance 6.
 				distanceTransform.localPosition = distanceAxis * value;

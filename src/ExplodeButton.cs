@@ -10,9 +10,9 @@ public class ExplodeButton : MonoBehaviour {
             return;
         }
 
-        // Only while a game is running are Player-tagged objects exploded, each counting as one
-        // reset.
-        if (meat.gameIsRunning)
+        // Only while a game is running and time is not paused are Player-tagged objects exploded,
+        // each counting as one reset.
+        if (meat.gameIsRunning && Time.timeScale > 0)
         {
             ExplosionController[] explosionControllers = FindObjectsOfType<ExplosionController>();
 

@@ -11,10 +11,9 @@ public class GravityArea : MonoBehaviour
 	private void OnTriggerEnter2D(Collider2D coll)
 	{
 		Rigidbody2D attachedRigidbody = coll.attachedRigidbody;
-		// Removing first lets a second enter without an exit overwrite the entry instead of
-		// throwing on a duplicate key.
-		initialGravityScales.Remove(attachedRigidbody);
-		initialGravityScales.Add(attachedRigidbody, attachedRigidbody.gravityScale);
+		// A second enter without an exit (a body with two colliders) keeps the scale recorded first.
+		if (!initialGravityScales.ContainsKey(attachedRigidbody))
+			initialGravityScales.Add(attachedRigidbody, attachedRigidbody.gravityScale);
 		attachedRigidbody.gravityScale = gravityScaleInTrigger;
 	}
 

@@ -41,9 +41,9 @@ public class LookAtPlayer : MonoBehaviour
 		{
 			Vector2 LookAtPoint = new Vector2(targetPlayer.transform.position.x, targetPlayer.transform.position.y);
 			objectToRotate.transform.LookAt(LookAtPoint);
-			// The x angle is clamped to between minimumAngle and maximumAngle, which is 0 to 180
-			// by default.
-			float x = Mathf.Clamp(objectToRotate.localEulerAngles.x, minimumAngle, maximumAngle);
+			// The x angle, taken as -180 to 180 so a pitch upward is negative, is clamped to between
+			// minimumAngle and maximumAngle, which is 0 to 180 by default.
+			float x = Mathf.Clamp(Mathf.DeltaAngle(0f, objectToRotate.localEulerAngles.x), minimumAngle, maximumAngle);
 			objectToRotate.transform.localEulerAngles = new Vector3(x, objectToRotate.localEulerAngles.y, objectToRotate.localEulerAngles.z);
 			yield return null;
 		}

@@ -7,15 +7,14 @@ using UnityEngine;
 public static class Rigidbody2DExtension {
     public static void AddExplosionForce(this Rigidbody2D body, float explosionForce, Vector3 explosionPosition, float explosionRadius) {
         Vector3 dir = (body.transform.position - explosionPosition);
-        // Beyond the radius this turns negative and pulls the body inward. For example, at
-        // distance 15 with radius 10, the factor is -0.5.
-        float wearoff = 1 - (dir.magnitude / explosionRadius);
+        // Beyond the radius the factor stays at 0, so the body is not pushed.
+        float wearoff = Mathf.Max(0, 1 - (dir.magnitude / explosionRadius));
         body.AddForce(dir.normalized * explosionForce * wearoff);
     }
 
     public static void AddExplosionForce(this Rigidbody2D body, float explosionForce, Vector3 explosionPosition, float explosionRadius, float upliftModifier) {
         var dir = (body.transform.position - explosionPosition);
-        float wearoff = 1 - (dir.magnitude / explosionRadius);
+        float wearoff = Mathf.Max(0, 1 - (dir.magnitude / explosionRadius));
         Vector3 baseForce = dir.normalized * explosionForce * wearoff;
         body.AddForce(baseForce);
 

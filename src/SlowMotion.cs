@@ -46,13 +46,23 @@ public class SlowMotion : MonoBehaviour
         }
     }
 
+    // The scale eases between targetSlowMotion and 1 and is written to Time.timeScale only while it
+    // moves, so a pause set elsewhere is left alone once it rests.
     void SlowDown()
     {
-        scale -= speed * Time.deltaTime;
+        if (scale > targetSlowMotion)
+        {
+            scale = Mathf.Max(scale - speed * Time.deltaTime, targetSlowMotion);
+            Time.timeScale = scale;
+        }
     }
 
     void SpeedUp()
     {
-        scale += speed * Time.deltaTime;
+        if (scale < 1)
+        {
+            scale = Mathf.Min(scale + speed * Time.deltaTime, 1);
+            Time.timeScale = scale;
+        }
     }
 }

@@ -85,6 +85,7 @@ public class SpeechBubble : MonoBehaviour {
 
   private void Start () {
     mainCamera = Camera.main;
+    screenHeight = Screen.height;
     CheckInitialOrientation ();
     if (sayOnStart.Count > 0) {
       StartCoroutine (SayAfterDelay ());
@@ -179,6 +180,7 @@ public class SpeechBubble : MonoBehaviour {
       elapsedTime += Time.deltaTime;
       yield return null;
     }
+    speechBubbleRect.pivot = newPivot;
     // Cleared so StopTweens does not try to stop a finished coroutine.
     pivotTweenRoutine = null;
     yield break;

@@ -47,20 +47,19 @@ public class SpeechDuringGame : MonoBehaviour {
   }
 
   /// <summary>
-  /// Polls every 0.5s until a Game exists. From then on, SaySomething runs on each OnGameStarted.
+  /// Polls every 0.5s until a Game exists. Once the main player's bubble is found after that,
+  /// SaySomething runs on each OnGameStarted.
   /// </summary>
   private IEnumerator FindGame () {
     WaitForSeconds wait = new WaitForSeconds (0.5f);
     while (game == null) {
       game = FindObjectOfType<Game> ();
-      if (game != null) {
-        game.OnGameStarted += SaySomething;
-      }
       yield return wait;
     }
 
     PlayerResetter playerresetter = FindObjectsOfType<PlayerResetter> ().Where (t => t.MainPlayer).FirstOrDefault ();
     speechBubble = playerresetter.GetComponent<SpeechBubbleController> ().AttachedSpeechBubble;
+    game.OnGameStarted += SaySomething;
   }
 
   /// <summary>

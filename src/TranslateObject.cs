@@ -84,6 +84,10 @@ public class TranslateObject : MonoBehaviour
         _transform = transform;
         animator = GetComponent<Animator>();
         originalPos = transform.localPosition;
+        if (startOnAwake)
+        {
+            Activated = true;
+        }
         // The zero check avoids dividing by zero. The offset is up to 2 / speedFactor seconds,
         // e.g. 0.5 at speed 1 gives 1 s.
         if (RandomStartingOffset && speedFactor != 0)

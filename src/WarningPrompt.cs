@@ -120,11 +120,15 @@ public class WarningPrompt : GameObjectSingleton<WarningPrompt> {
 	/// Execute the queue of commands after showing the prompt
 	/// </summary>
 	public void Confirm() {
-		// Actions run in the order they were queued before the prompt is closed.
-		while (actionQueue.Count > 0) {
+		// Actions run in the order they were queued before the prompt is closed. Only those queued
+		// before this confirm run; a follow-up prompt one of them shows stays open for its own.
+		int confirmedCount = actionQueue.Count;
+		PromptIsVisible = false;
+		while (confirmedCount-- > 0) {
             System.Action act = actionQueue.Dequeue();
             act.Invoke();
 		}
+		if (PromptIsVisible) return;
 		actionQueue.Clear();
 
 		PromptIsVisible = false;

@@ -128,12 +128,12 @@ public class WorldSelectSlider : MonoBehaviour {
   }
   /// <summary>
   /// Evenly spaced normalized positions: a count of 5 gives 0, .25, .5, .75 and 1. A count of 0
-  /// gives an empty list.
+  /// gives an empty list, and a count of 1 the single point 0.
   /// </summary>
   private void generateSnapPoints(int count) {
     snapPoints = new List<float>();
     for (int i = 0; i < count; i++) {
-      snapPoints.Add(i * (1f / (count - 1)));
+      snapPoints.Add(count > 1 ? i * (1f / (count - 1)) : 0f);
     }
   }
   public void StartDrag() {
@@ -201,6 +201,7 @@ public class WorldSelectSlider : MonoBehaviour {
       duration += Time.deltaTime / lerpTime;
       yield return new WaitForFixedUpdate();
     }
+    scrollRect.horizontalNormalizedPosition = Mathf.Lerp(releasePoint, TargetPoint, curve.Evaluate(1f));
   }
   private void Update() {
     if (InputManager.RightPressed) {

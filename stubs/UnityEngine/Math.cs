@@ -247,6 +247,8 @@ namespace UnityEngine
 		public static float Clamp ( float v, float min, float max ) { return v < min ? min : v > max ? max : v; }
 		public static int Clamp ( int v, int min, int max ) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01 ( float v ) { return Clamp(v, 0f, 1f); }
+		// The shortest turn from current to target, within -180 and 180.
+		public static float DeltaAngle ( float current, float target ) { float d = (target - current) % 360f; if ( d < 0f ) d += 360f; return d > 180f ? d - 360f : d; }
 		public static float Lerp ( float a, float b, float t ) { return a + (b - a) * Clamp01(t); }
 		public static float Max ( float a, float b ) { return a > b ? a : b; }
 		public static float Min ( float a, float b ) { return a < b ? a : b; }

@@ -97,9 +97,11 @@ namespace UnityEngine
 			points[index] = position;
 		}
 
+		// As in Unity, only the first positionCount points are set.
 		public void SetPositions(Vector3[] positions)
 		{
-			points = new List<Vector3>(positions);
+			for (int i = 0; i < positions.Length && i < points.Count; i++)
+				points[i] = positions[i];
 		}
 	}
 

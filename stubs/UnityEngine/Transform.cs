@@ -84,7 +84,7 @@ namespace UnityEngine
 			return (object)par == null ? v : par.TransformPoint(v);
 		}
 
-		internal Vector3 InverseTransformPoint ( Vector3 p )
+		public Vector3 InverseTransformPoint ( Vector3 p )
 		{
 			if ( (object)par != null ) p = par.InverseTransformPoint(p);
 			return Div(Quaternion.Inverse(lr) * (p - lp), ls);
