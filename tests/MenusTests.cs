@@ -311,6 +311,15 @@ public class MenusTests : GameTest
 		Assert.Equal(new[] { "first", "deleted" }, order);
 		Assert.True(Application.quitRequested);
 		Assert.False(prompt.PromptIsVisible);
+
+		// A follow-up prompt shown by a confirmed action stays up, its action waiting for it.
+		prompt.ShowPrompt(() => prompt.ShowPrompt(() => order.Add("follow-up")));
+		prompt.Confirm();
+		Assert.True(prompt.PromptIsVisible);
+		Assert.Equal(2, order.Count);
+		prompt.Confirm();
+		Assert.Equal("follow-up", order.Last());
+		Assert.False(prompt.PromptIsVisible);
 	}
 
 	static CanvasGroup BlackBar ()
@@ -537,6 +546,8 @@ public class MenusTests : GameTest
 
 		// The first start counts no death; after the second death a fail line comes.
 		Make<SpeechDuringGame>("deathsNeededMinimum", 2, "deathsNeededMaximum", 3);
+		HostLoop.Frame();
+		game.startGame(); // before the player's bubble is found: not counted
 		HostLoop.RunSeconds(0.6f);
 		Text said = Get<Text>(player.AttachedSpeechBubble, "textField");
 		said.text = "";

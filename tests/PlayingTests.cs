@@ -509,6 +509,7 @@ public class PlayingTests : GameTest
 		Add<GravityArea>(area, "gravityScaleInTrigger", -1f);
 		area.SetActive(true);
 		area.SendMessage("OnTriggerEnter2D", planetCollider);
+		area.SendMessage("OnTriggerEnter2D", Add<CircleCollider2D>(planet)); // a second collider of the same body
 		Assert.Equal(-1f, planet.GetComponent<Rigidbody2D>().gravityScale);
 		area.SendMessage("OnTriggerExit2D", planetCollider);
 		Assert.Equal(1f, planet.GetComponent<Rigidbody2D>().gravityScale);
@@ -548,6 +549,65 @@ public class PlayingTests : GameTest
 		OneWayRotator loadedRotator = UnityEngine.Object.FindObjectOfType<OneWayRotator>();
 		Assert.Equal(1f, loadedRotator.direction);
 		Assert.Equal(new Vector3(0f, 3f, 0f), loadedRotator.bars[0].EndPoint.localPosition);
+		NoExceptions();
+	}
+
+	static List<Vector3> Line(GameObject g)
+	{
+		return Get<List<Vector3>>(g.GetComponent<LineRenderer>(), "points");
+	}
+
+	[Fact]
+	public void BarsAndWiresDrawTheirLinesThroughTheirOwnPoints()
+	{
+		Load(1, 1);
+		GameObject bar = BarPrefab();
+		bar.transform.position = new Vector3(2f, 1f, 0f);
+		Transform extension = Go("Extension").transform;
+		extension.position = new Vector3(5f, 1f, 0f);
+		Set(bar.GetComponent<Bar>(), "extentionPoint", extension);
+		bar.SetActive(true);
+		HostLoop.Run(2);
+		Assert.Equal(new Vector2(3f, 0f), (Vector2)Line(bar)[1]);
+
+		GameObject wire = Go("Wire");
+		Add<LineRenderer>(wire);
+		Add<PolygonCollider2D>(wire);
+		List<Transform> rivets = new[] { 0f, 1f, 2f }.Select(x => Go("Rivet", wire).transform).ToList();
+		rivets[2].localPosition = new Vector3(2f, 4f, 0f);
+		Add<BarConstructor>(wire, "rivets", rivets, "wireWidth", 0.1f);
+		wire.SetActive(true);
+		HostLoop.Frame();
+		Assert.Equal(3, Line(wire).Count);
+		Assert.Equal(new Vector2(2f, 4f), (Vector2)Line(wire)[2]);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void HoldingZSlowsTimeToTheTargetAndItSpeedsBackUpAfter()
+	{
+		Go("SlowMotion").AddComponent<SlowMotion>().gameObject.SetActive(true);
+		Input.SetKey("z", true);
+		HostLoop.RunSeconds(2f);
+		Assert.Equal(0.2f, Time.timeScale);
+		Input.SetKey("z", false);
+		HostLoop.RunSeconds(3f);
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void ALookerTurnsToThePlanetButNotUpward()
+	{
+		Load(1, 1);
+		GameObject looker = Go("Looker");
+		Add<LookAtPlayer>(looker, "objectToRotate", looker.transform);
+		looker.SetActive(true);
+		MainPlanet().transform.position = new Vector3(1f, -5f, 0f);
+		HostLoop.RunSeconds(0.2f); // it looks for the planet every 0.1 s
+		Assert.Equal(78.7f, looker.transform.localEulerAngles.x, 1);
+		MainPlanet().transform.position = new Vector3(1f, 5f, 0f);
+		HostLoop.Frame();
+		Assert.Equal(0f, Vector3.Distance(new Vector3(0f, 90f, 0f), looker.transform.localEulerAngles), 3); // level, facing the planet
 		NoExceptions();
 	}
 
