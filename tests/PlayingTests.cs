@@ -573,7 +573,7 @@ public class PlayingTests : GameTest
 		GameObject wire = Go("Wire");
 		Add<LineRenderer>(wire);
 		Add<PolygonCollider2D>(wire);
-		List<Transform> rivets = new[] { 0f, 1f, 2f }.Select(x => Go("Rivet", wire).transform).ToList();
+		List<Transform> rivets = Enumerable.Range(0, 3).Select(i => Go("Rivet", wire).transform).ToList();
 		rivets[2].localPosition = new Vector3(2f, 4f, 0f);
 		Add<BarConstructor>(wire, "rivets", rivets, "wireWidth", 0.1f);
 		wire.SetActive(true);

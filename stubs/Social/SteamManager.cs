@@ -18,7 +18,7 @@ public class SteamManager : MonoBehaviour, ISocialPlatform
 
 	void OnDestroy()
 	{
-		if ( Social.Active == this )
+		if ( (object)Social.Active == this )
 			Social.Active = null;
 	}
 }
