@@ -52,8 +52,8 @@ public abstract class AbstractSliderSetterPanel : AbstractSetterPanel {
         if (initialized) {
             // Rounds to the nearest multiple of sliderSnap, then clamps. For example, with a snap
             // of 10, 47 becomes 50, and a max of 45 turns it into 45.
-            float sliderChange = Mathf.Round(value / sliderSnap) * sliderSnap;
-            value = Mathf.Clamp(sliderChange, minValue, maxValue);
+            float snappedValue = Mathf.Round(value / sliderSnap) * sliderSnap;
+            value = Mathf.Clamp(snappedValue, minValue, maxValue);
             SetContextualValue(value);
             input.text = value.ToString();
         }

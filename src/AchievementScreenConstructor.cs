@@ -48,14 +48,13 @@ public class AchievementScreenConstructor : MonoBehaviour {
 
         // Removes earlier entries but keeps the heading. Destroy is deferred to the end of the
         // frame, so old entries are still children during this call.
-        foreach (Transform transform in contentTransform)
+        foreach (Transform child in contentTransform)
         {
-            if(transform != heading)
-            Destroy(transform.gameObject);
+            if(child != heading)
+            Destroy(child.gameObject);
         }
 
-        AchievementManager manager = AchievementManager.Instance;
-        achievements = manager.Achievements;
+        achievements = AchievementManager.Instance.Achievements;
         // Every achievement is rechecked first so the sorting below uses current progress.
         foreach (AbstractAchievement achievement in achievements)
         {

@@ -172,8 +172,7 @@ public class Bar : AbstractSaveablePiece, IColorableMaterial {
 
             // The container is created only at runtime, so GenerateCollider cannot run before
             // Start has completed in play mode.
-            GameObject obj = new GameObject("collider container");
-            colliderContainer = obj.transform;
+            colliderContainer = new GameObject("collider container").transform;
             colliderContainer.localPosition = Vector3.zero;
             colliderContainer.parent = transform;
 

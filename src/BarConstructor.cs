@@ -124,10 +124,9 @@ public class BarConstructor : MonoBehaviour {
     /// Signed angle from +x in degrees, from -180 to 180; for example, (0,0) to (1,-1) gives -45.
     /// </summary>
     float AngleBetween(Vector2 vec1, Vector2 vec2) {
-        Vector2 diference = vec2 - vec1;
+        Vector2 difference = vec2 - vec1;
         float sign = (vec2.y < vec1.y) ? -1.0f : 1.0f;
-        float angle = Vector2.Angle(Vector2.right, diference) * sign;
-        return angle;
+        return Vector2.Angle(Vector2.right, difference) * sign;
     }
 
     /// <summary>

@@ -16,9 +16,9 @@ public class ButtonAnimator : MonoBehaviour {
   /// </summary>
   private void Update() {
     if (scaleInUpdate) {
-      float targetScale = 1.0f - minScale;
-      float shortScale = targetScale / 2;
-      float y = (Mathf.Sin(Time.time * speed) * shortScale) + shortScale;
+      float scaleRange = 1.0f - minScale;
+      float halfRange = scaleRange / 2;
+      float y = (Mathf.Sin(Time.time * speed) * halfRange) + halfRange;
       float actualScale = minScale + y;
       buttonToScale.localScale = Vector3.one * actualScale;
     }

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Com.LuisPedroFonseca.ProCamera2D;
 using System.Collections.Generic;
@@ -56,7 +55,7 @@ public class CameraScroll : MonoBehaviour
 	void Start ()
     {
 		originPosition = transform.position;
-        GameObject blackOverlay = Instantiate(blackOverlayPrefab);
+        Instantiate(blackOverlayPrefab);
 
         GetBoundaries();
 		
@@ -90,12 +89,12 @@ public class CameraScroll : MonoBehaviour
 	public void CorrectZoom ()
 	{
 		Camera camera = GetComponent<Camera>();
-		float cs = camera.orthographicSize*2;
-		float vs = cs*Screen.width/Screen.height;
+		float viewHeight = camera.orthographicSize*2;
+		float viewWidth = viewHeight*Screen.width/Screen.height;
 
-		if ( vs < baseHorizontalSize )
+		if ( viewWidth < baseHorizontalSize )
 		{
-			float zoomRatio = vs/baseHorizontalSize;
+			float zoomRatio = viewWidth/baseHorizontalSize;
 			float maxCameraZoom = maximumCameraZoom/zoomRatio;
 
 			if ( maxCameraZoom > maximumCameraZoom )
@@ -107,7 +106,7 @@ public class CameraScroll : MonoBehaviour
 		verticalSize = camera.orthographicSize*2;
 		// Width is measured before the zoom correction above, so the border matches the original
 		// size.
-		horizontalSize = cs*Screen.width/Screen.height;
+		horizontalSize = viewHeight*Screen.width/Screen.height;
 
 		// -1 means not yet captured: the first call stores the gameplay size and later calls
 		// restore it.
@@ -170,7 +169,7 @@ public class CameraScroll : MonoBehaviour
 		List<Transform> levelChildren = new List<Transform>();
 		foreach ( Transform trans in searchTransforms )
 		{
-			levelChildren.AddRange(trans.GetComponentsInChildren<Transform>().ToArray());
+			levelChildren.AddRange(trans.GetComponentsInChildren<Transform>());
 		}
 
 		// Sentinels assume the level lies within ±10000 units; with no children the bounds stay

@@ -19,9 +19,9 @@ public class CanvasPositioner : MonoBehaviour {
             // Vector2 drops z before projection.
             Vector2 v = target.position;
             // Viewport coordinates span 0 to 1, matching the range anchors use.
-            Vector2 screenPosition = Camera.main.WorldToViewportPoint(v);
-            rectTransform.anchorMin = screenPosition;
-            rectTransform.anchorMax = screenPosition;
+            Vector2 viewportPosition = Camera.main.WorldToViewportPoint(v);
+            rectTransform.anchorMin = viewportPosition;
+            rectTransform.anchorMax = viewportPosition;
         }
     }
 

@@ -33,20 +33,20 @@ public class CloudSky : MonoBehaviour {
     for (int i = 0; i < totalCloudCount; i++) {
       // The first half spreads evenly: 2i/n runs from 0 to about 1. The rest get random ratios.
       // For n=10 and i=3 the ratio is 0.6, so x = -2 + 0.6*4 = 0.4.
-      float goldenRatio = (float)(i * 2) / totalCloudCount;
+      float spreadRatio = (float)(i * 2) / totalCloudCount;
       bool isUpperHalf = i > totalCloudCount / 2;
       if (isUpperHalf) {
-        goldenRatio = Random.Range(0f, 1f);
+        spreadRatio = Random.Range(0f, 1f);
       }
       GameObject cloud = Instantiate(cloudPrefab);
       // Maps the ratio 0..1 onto -xRange..xRange, plus jitter of up to 0.01 before scaling.
-      float randX = (-xRange) + (goldenRatio + Random.Range(0f, .01f)) * 2 * xRange;
+      float randX = (-xRange) + (spreadRatio + Random.Range(0f, .01f)) * 2 * xRange;
       float randY = Random.Range(-yRange, yRange);
       // z follows height. With yRange 0.2, y=0.2 gives z=-0.08 and y=-0.2 gives z=-0.12.
       float randZ = -(1 - randY) * .1f;
-      Vector3 ri = new Vector3(randX, randY, randZ);
+      Vector3 cloudPosition = new Vector3(randX, randY, randZ);
       cloud.transform.parent = transform;
-      cloud.transform.localPosition = ri;
+      cloud.transform.localPosition = cloudPosition;
       cloud.transform.localScale = cloudPrefab.transform.localScale * Random.Range(minSize, maxSize);
     }
     Destroy(cloudPrefab.gameObject);

@@ -21,8 +21,7 @@ public class CutsceneSpeechManager : MonoBehaviour {
 		// Waits one frame so other objects finish their Start before the first line is spoken.
 		yield return null;
 		while(ind < dialouges.Length) {
-			var currDialouge = dialouges[ind];
-			var speaker = currDialouge.Speaker;
+			var speaker = dialouges[ind].Speaker;
 			var speech = dialouges[ind].speech;
 
 			speaker.AttachedSpeechBubble.Say(dialouges[ind].speech, false);

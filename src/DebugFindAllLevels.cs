@@ -13,11 +13,7 @@ public class DebugFindAllLevels : MonoBehaviour
 		{
 			// Groups by world number only, so secret levels sharing a number land in the same
 			// list, and order follows whatever LoadAll returns.
-			var oneWorld = levelDatas.Where(t => t.World == worldData.World);
-			
-			List<LevelData> levelDatass = oneWorld.ToList();
-			
-			worldData.levelDatas = levelDatass;
+			worldData.levelDatas = levelDatas.Where(t => t.World == worldData.World).ToList();
 		}
 	}
 }

@@ -3,16 +3,16 @@ using UnityEngine;
 public class ExplodeButton : MonoBehaviour {
     public void FindAndExplodePlayer()
     {
-        Game meat = FindObjectOfType<Game>();
+        Game game = FindObjectOfType<Game>();
 
-        if(meat == null)
+        if(game == null)
         {
             return;
         }
 
         // Only while a game is running and time is not paused are Player-tagged objects exploded,
         // each counting as one reset.
-        if (meat.gameIsRunning && Time.timeScale > 0)
+        if (game.gameIsRunning && Time.timeScale > 0)
         {
             ExplosionController[] explosionControllers = FindObjectsOfType<ExplosionController>();
 
@@ -21,7 +21,7 @@ public class ExplodeButton : MonoBehaviour {
                 if (explosionController.tag == "Player")
                 {
                     explosionController.Explode();
-                    meat.resets++;
+                    game.resets++;
                 }
             }
         }

@@ -53,12 +53,12 @@ public class FacialExpressions : MonoBehaviour {
     bool isLocked = Time.time < faceLockedTime;
     if (!isLocked) {
       Vector2 v = myRigid.velocity;
-      float ma = Mathf.Abs(v.magnitude);
+      float speed = Mathf.Abs(v.magnitude);
       // Below 0.5 units/s the mouth is content. Below 0.3 the eyes are normal and the face locks
       // for 0.5 s. Between 0.3 and 0.5 the eyes are sad.
-      if (ma < .5f) {
+      if (speed < .5f) {
         contentMouth();
-        if (ma < .3f) {
+        if (speed < .3f) {
           normalEyes();
           lockFace(.5f);
         } else {

@@ -19,14 +19,9 @@ public class FullWorldModeConstructor : AbstractDataDependantConstructor
 	/// </summary>
 	public override void DataWasFound ()
 	{
-		WorldData a = GameObjectSingleton<GameInformation>.Instance.CurrentWorldData;
-		planetFace.PlaceFace(a.PlayerPlanet);
-		
-		int worldNumber = a.World;
-
-		string newString = Loca.Get(a.WorldName);
-		
-		worldTitle.text = newString;
-		levelButton.CreateButton(a.World, 1, false);
+		WorldData worldData = GameObjectSingleton<GameInformation>.Instance.CurrentWorldData;
+		planetFace.PlaceFace(worldData.PlayerPlanet);
+		worldTitle.text = Loca.Get(worldData.WorldName);
+		levelButton.CreateButton(worldData.World, 1, false);
 	}
 }

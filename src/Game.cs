@@ -35,7 +35,7 @@ public class Game : MonoBehaviour
 
 	public event Action OnGameStarted;
 
-	public event Action OnPlayedDied;
+	public event Action OnPlayerDied;
 
 	public bool CurrentlyEditing { get; set; }
 
@@ -143,21 +143,21 @@ public class Game : MonoBehaviour
 	public void AllPlayersAtFinish()
 	{
 		TalroDor.SharingSystem.VSSHARE.DOTakeScreenShot();
-		GenerateVSShareText gO_VSShareObject = UnityEngine.Object.FindObjectOfType<GenerateVSShareText>();
+		GenerateVSShareText vsShareText = UnityEngine.Object.FindObjectOfType<GenerateVSShareText>();
 		if (!fullWorldMode)
 		{
 			// Rounding first means the stored time and the shared text match the time sent to
 			// analytics.
 			RoundTime();
 			GameObjectSingleton<GameInformation>.Instance.CurrentLevelData.RecentTimeAchieved = time;
-			if (gO_VSShareObject != null)
+			if (vsShareText != null)
 			{
-				gO_VSShareObject.SetText(GameObjectSingleton<GameInformation>.Instance.CurrentLevelData.World, GameObjectSingleton<GameInformation>.Instance.CurrentLevelData.Level, time);
+				vsShareText.SetText(GameObjectSingleton<GameInformation>.Instance.CurrentLevelData.World, GameObjectSingleton<GameInformation>.Instance.CurrentLevelData.Level, time);
 			}
 		}
-		else if (gO_VSShareObject != null)
+		else if (vsShareText != null)
 		{
-			gO_VSShareObject.SetText(GameObjectSingleton<GameInformation>.Instance.CurrentLevelData.World, GameObjectSingleton<GameInformation>.Instance.CurrentLevelData.Level);
+			vsShareText.SetText(GameObjectSingleton<GameInformation>.Instance.CurrentLevelData.World, GameObjectSingleton<GameInformation>.Instance.CurrentLevelData.Level);
 		}
 	}
 
@@ -165,19 +165,18 @@ public class Game : MonoBehaviour
 	{
 		if (fullWorldMode)
 		{
-			FullWorldModeManager instance = GameObjectSingleton<FullWorldModeManager>.Instance;
-			instance.CurrentAdditiveTime = time;
+			FullWorldModeManager fullWorldModeManager = GameObjectSingleton<FullWorldModeManager>.Instance;
+			fullWorldModeManager.CurrentAdditiveTime = time;
 			// Deaths add onto the world total, while time replaces it because time already
 			// includes the earlier total.
-			instance.Deaths += Deaths;
+			fullWorldModeManager.Deaths += Deaths;
 		}
 		else
 		{
 			LevelData currentLevelData = GameObjectSingleton<GameInformation>.Instance.CurrentLevelData;
 			AnalyticsManager.CompletedLevel(currentLevelData.World, currentLevelData.Level, Deaths, resets, (float)Math.Round(time, 2));
 		}
-		BlackBarController blackBarController = UnityEngine.Object.FindObjectOfType<BlackBarController>();
-		blackBarController.Show(show: true);
+		UnityEngine.Object.FindObjectOfType<BlackBarController>().Show(show: true);
 		StartCoroutine(NextScreen());
 		if (this.OnSolvedLevel != null)
 		{

@@ -19,12 +19,12 @@ public class GravityArea : MonoBehaviour
 
 	private void OnTriggerExit2D(Collider2D other)
 	{
-		float value;
+		float initialScale;
 		Rigidbody2D attachedRigidbody = other.attachedRigidbody;
 		// Bodies that were never recorded keep their current scale when they leave.
-		if (initialGravityScales.TryGetValue(attachedRigidbody, out value))
+		if (initialGravityScales.TryGetValue(attachedRigidbody, out initialScale))
 		{
-			attachedRigidbody.gravityScale = value;
+			attachedRigidbody.gravityScale = initialScale;
 			initialGravityScales.Remove(attachedRigidbody);
 		}
 	}

@@ -9,12 +9,12 @@ public class GravitySetter : MonoBehaviour
 
 	private void Start()
 	{
-		Game instance = Game.instance;
+		Game game = Game.instance;
 		// Gravity is captured in Start, before the game starts, and is restored when the level is
 		// solved.
 		initialGravity = Physics2D.gravity;
-		instance.OnSolvedLevel += OnSolvedLevel;
-		instance.OnGameStarted += OnGameStarted;
+		game.OnSolvedLevel += OnSolvedLevel;
+		game.OnGameStarted += OnGameStarted;
 	}
 
 	private void OnGameStarted()

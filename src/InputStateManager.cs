@@ -11,7 +11,7 @@ public class InputStateManager : Syrolin.GameObjectSingleton<InputStateManager>
     private const string xAxis = "UIHorizontal";
     private const string yAxis = "UIVertical";
     private const string cancel = "UICancel";
-    private const string action = "UISubmit";
+    private const string submit = "UISubmit";
     private const string actionall = "AllPlayerAction";
     private const string action1 = "Player1Action";
     private const string action2 = "Player2Action";
@@ -123,7 +123,7 @@ public class InputStateManager : Syrolin.GameObjectSingleton<InputStateManager>
             ExplodePressed = players[0].GetButtonDown(explode);
         }
         // Submit, cancel, menu and quit come from player one only.
-        SubmitPressed = players[0].GetButtonDown(action);
+        SubmitPressed = players[0].GetButtonDown(submit);
         CancelPressed = players[0].GetButtonDown(cancel);
         MenuPressed = players[0].GetButtonDown(menu);
         QuitPressed = players[0].GetButtonDown(quit);

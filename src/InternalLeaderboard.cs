@@ -102,14 +102,14 @@ public class InternalLeaderboard : MonoBehaviour
         for (int i = 0; i < results.Length; i++)
         {
             // Scores arrive in milliseconds: 83456 becomes 83.456 s and is shown as 83.46.
-            float sortedTime = ((float)results[i].Score) / 1000.0f;
-            sortedTime = (float)System.Math.Round(sortedTime, 2);
+            float timeSeconds = results[i].Score / 1000.0f;
+            timeSeconds = (float)System.Math.Round(timeSeconds, 2);
 
             GameObject score = Instantiate(scorePrefab, Vector3.zero, Quaternion.identity, container);
 
             HighscoreHinter hh = score.GetComponent<HighscoreHinter>();
             hh.NameText.text = results[i].GlobalRank + ") " + results[i].Name;
-            hh.TimeDisplay.SetTime(sortedTime);
+            hh.TimeDisplay.SetTime(timeSeconds);
             // The entry whose Steam ID matches the signed-in user is highlighted and repeated in
             // the selfScore row.
             if (results[i].SteamId.ToString() == SocialPlatformFactory.Instance.localUser.id)
@@ -117,7 +117,7 @@ public class InternalLeaderboard : MonoBehaviour
                 hh.MakeLocalPlayer();
                 selfScore.gameObject.SetActive(true);
                 selfScore.NameText.text = results[i].GlobalRank + ") " + results[i].Name;
-                selfScore.TimeDisplay.SetTime(sortedTime);
+                selfScore.TimeDisplay.SetTime(timeSeconds);
             }
         }
 

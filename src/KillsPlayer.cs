@@ -12,10 +12,10 @@ public class KillsPlayer : MonoBehaviour
 		// A player already inside the goal does not die.
 		if (coll.gameObject.tag == "Player")
 		{
-			NeedsToGetToGoal component = coll.gameObject.GetComponent<NeedsToGetToGoal>();
-			if (component != null)
+			NeedsToGetToGoal needsToGetToGoal = coll.gameObject.GetComponent<NeedsToGetToGoal>();
+			if (needsToGetToGoal != null)
 			{
-				if (!component.IsInGoal)
+				if (!needsToGetToGoal.IsInGoal)
 				{
 					PlayerTriggered(coll);
 				}

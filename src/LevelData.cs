@@ -103,8 +103,6 @@ public class LevelData : ScriptableObject
 	/// </summary>
 	private void calculateTimes ()
 	{
-		int stars = HighestStarsAchieved;
-
 		// Highest stars are only recomputed when the best time improves, so they always follow the
 		// fastest time and never drop.
 		if ( recentTimeAchieved < FastestTimeAchieved || FastestTimeAchieved == 0 ) 
@@ -195,13 +193,12 @@ public class LevelData : ScriptableObject
 		// computed before this runs; the popup only fires the first time the threshold is crossed.
 		if ( starsNeededToUnlock > 0 )
 		{
-			bool allreadyUnlocked = false;
-			allreadyUnlocked = GameObjectSingleton<GameSaverStorage>.Instance.IsLevelUnlocked(World, Level, SecretLevel);
+			bool alreadyUnlocked = GameObjectSingleton<GameSaverStorage>.Instance.IsLevelUnlocked(World, Level, SecretLevel);
 
 			Unlocked = GameObjectSingleton<GameInformation>.Instance.StarsOwned >= starsNeededToUnlock;
 			if ( Unlocked ) 
 			{
-				if ( ! allreadyUnlocked )
+				if ( ! alreadyUnlocked )
 				{
 					GameObjectSingleton<GameInformation>.Instance.PopupLevelUnlocked(World, Level);
 				}

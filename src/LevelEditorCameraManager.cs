@@ -28,7 +28,7 @@ public class LevelEditorCameraManager : MonoBehaviour {
 
 	//contoller
 	Vector3 Origin;
-	Vector3 Diference;
+	Vector3 Difference;
 	private Vector3 temporarySavedPosition;
 
 	private float temporarySavedZoom;
@@ -78,13 +78,12 @@ public class LevelEditorCameraManager : MonoBehaviour {
 		showCameraBoxToggle.IsOn = showCameraBox;
 		showCameraBoxToggle.OnActiveChanged += SetCameraBox;
 
-		// The names are swapped (X holds height, Y holds width), but the factor below is the
-		// screen diagonal in pixels either way, e.g. 1920x1080 gives about 2203.
-		int screenSizeX =  Screen.height;
-		int screenSizeY =  Screen.width;
-		Debug.Log("height " + screenSizeX);
-		Debug.Log("width " + screenSizeY);
-		screenSizeFactor = Mathf.Sqrt(screenSizeX * screenSizeX + screenSizeY * screenSizeY);
+		// The factor below is the screen diagonal in pixels, e.g. 1920x1080 gives about 2203.
+		int screenHeight =  Screen.height;
+		int screenWidth =  Screen.width;
+		Debug.Log("height " + screenHeight);
+		Debug.Log("width " + screenWidth);
+		screenSizeFactor = Mathf.Sqrt(screenHeight * screenHeight + screenWidth * screenWidth);
 		Debug.Log(screenSizeFactor);
 	}
 
@@ -192,7 +191,7 @@ public class LevelEditorCameraManager : MonoBehaviour {
 			Touch touch1 = Input.GetTouch(1);
 			// Screen-space midpoint of the two touches, which serves as the pan anchor.
 			Vector3 midpoint = ((touch0.position - touch1.position) *0.5f) + touch1.position;
-			Diference = mainCamera.ScreenToWorldPoint(midpoint)- mainCamera.transform.position;
+			Difference = mainCamera.ScreenToWorldPoint(midpoint)- mainCamera.transform.position;
 
 			if (Drag == false)
 			{
@@ -211,7 +210,7 @@ public class LevelEditorCameraManager : MonoBehaviour {
 
 		if (Drag)
 		{
-			mainCamera.transform.position = Origin - Diference;
+			mainCamera.transform.position = Origin - Difference;
 		}
 	}
 

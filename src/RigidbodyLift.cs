@@ -27,23 +27,23 @@ public class RigidbodyLift : AbstractInteractableLevelElement
 
 	protected override void elementUpdates()
 	{
-		float num = base.Progress;
+		float progress = base.Progress;
 		// The lift only moves when progress changes, which avoids a push on every frame.
-		if (num != oldProgress)
+		if (progress != oldProgress)
 		{
-			actualPosition = Vector3.Lerp(initalLiftPosition, target.position, num);
+			actualPosition = Vector3.Lerp(initalLiftPosition, target.position, progress);
 			// Only the distance is used, so the move runs along lift.right, forward when activated
 			// and backward when not, and not straight toward the target.
-			float num2 = Vector3.Distance(lift.position, actualPosition);
+			float distance = Vector3.Distance(lift.position, actualPosition);
 			if (base.Activated)
 			{
-				rigidbody.MovePosition(lift.position + lift.right * num2);
+				rigidbody.MovePosition(lift.position + lift.right * distance);
 			}
 			else
 			{
-				rigidbody.MovePosition(lift.position - lift.right * num2);
+				rigidbody.MovePosition(lift.position - lift.right * distance);
 			}
-			oldProgress = num;
+			oldProgress = progress;
 		}
 	}
 }

@@ -1,12 +1,12 @@
 using UnityEngine;
 
 public class ScaleFontSize : MonoBehaviour {
-  private TextMesh myGuiText;
+  private TextMesh textMesh;
   private float startFont;
   public float designedForWidth = 320f;
   private void Start() {
-    myGuiText = GetComponent<TextMesh>();
-    startFont = myGuiText.fontSize;
+    textMesh = GetComponent<TextMesh>();
+    startFont = textMesh.fontSize;
     scaleText();
   }
   /// <summary>
@@ -14,6 +14,6 @@ public class ScaleFontSize : MonoBehaviour {
   /// truncated to an int.
   /// </summary>
   private void scaleText() {
-    myGuiText.fontSize = (int)(startFont * (Screen.width / designedForWidth));
+    textMesh.fontSize = (int)(startFont * (Screen.width / designedForWidth));
   }
 }

@@ -38,7 +38,6 @@ public class StarCountAchievement : AbstractAchievement
     public override void CheckAchievement()
     {
         base.CheckAchievement();
-        int stars = GameInformation.Instance.StarsOwned;
-        CurrentAmount = (stars);
+        CurrentAmount = GameInformation.Instance.StarsOwned;
     }
 }

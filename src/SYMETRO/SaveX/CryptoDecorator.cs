@@ -156,10 +156,10 @@ namespace SYMETRO.SaveX {
 		/// </summary>
 		public override int GetInt (string key, int defaultValue = 0)	
 		{
-			string defaultString = GetString (key, defaultValue.ToString ());
+			string storedText = GetString (key, defaultValue.ToString ());
 			int result;
 			// Stored text that does not parse yields defaultValue.
-			return int.TryParse (defaultString, out result) ?
+			return int.TryParse (storedText, out result) ?
 				result :
 				defaultValue;
 		}
@@ -169,9 +169,9 @@ namespace SYMETRO.SaveX {
 		/// </summary>
 		public override long GetLong (string key, long defaultValue = 0L)	
 		{
-			string defaultString = GetString (key, defaultValue.ToString ());
+			string storedText = GetString (key, defaultValue.ToString ());
 			long result;
-			return long.TryParse (defaultString, out result) ?
+			return long.TryParse (storedText, out result) ?
 				result :
 				defaultValue;
 		}
@@ -203,9 +203,9 @@ namespace SYMETRO.SaveX {
 		/// </summary>
 		public override float GetFloat (string key, float defaultValue = 0.0f)	
 		{
-			string defaultString = GetString (key, defaultValue.ToString ());
+			string storedText = GetString (key, defaultValue.ToString ());
 			float result;
-			return float.TryParse (defaultString, out result) ?
+			return float.TryParse (storedText, out result) ?
 				result :
 				defaultValue;
 		}
