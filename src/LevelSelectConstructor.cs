@@ -31,7 +31,7 @@ public class LevelSelectConstructor : AbstractDataDependantConstructor {
 
 		foreach ( LevelData level in data.levelDatas ){
 
-			int levelInfo = level.Level;
+			int levelNumber = level.Level;
 
 			GameObject buttonObject;
 
@@ -39,23 +39,23 @@ public class LevelSelectConstructor : AbstractDataDependantConstructor {
 
 			// Secret levels skip the unlock check and are never shown as locked here.
 			if(!level.SecretLevel)
-				if( !GameObjectSingleton<GameInformation>.Instance.IsLevelUnlocked(world, levelInfo) )
+				if( !GameObjectSingleton<GameInformation>.Instance.IsLevelUnlocked(world, levelNumber) )
 					isLocked = true;
 
 			if( !isLocked ){
-				buttonObject = Instantiate(levelButtonPrefab, Vector3.zero, Quaternion.identity, transform) as GameObject;
+				buttonObject = Instantiate(levelButtonPrefab, Vector3.zero, Quaternion.identity, transform);
 				buttonObject.GetComponentInChildren<ButtonStarsConstructor>().setStars(level.HighestStarsAchieved, level.SecretLevel);
 
 			} else {
-				buttonObject = Instantiate(lockedLevelPrefab, Vector3.zero, Quaternion.identity, transform) as GameObject;
+				buttonObject = Instantiate(lockedLevelPrefab, Vector3.zero, Quaternion.identity, transform);
 				// The star requirement is only shown when one exists; a locked level needing zero
 				// stars keeps the plain locked look.
 				if(level.starsNeededToUnlock > 0)
 					buttonObject.GetComponent<LockedByStars>().SetLockedStars(level.starsNeededToUnlock);
 			}
-			buttonObject.GetComponent<LevelButton>().CreateButton(world, levelInfo, level.SecretLevel);
+			buttonObject.GetComponent<LevelButton>().CreateButton(world, levelNumber, level.SecretLevel);
 
-			buttonObject.name = "level button - " + levelInfo;
+			buttonObject.name = "level button - " + levelNumber;
 			Button button = buttonObject.GetComponent<Button>();
 			// When the last played level is in this world, only its button gets focus; otherwise
 			// the first button built gets focus.

@@ -6,13 +6,13 @@ using I2.Loc;
 /// </summary>
 public static class Loca {
     public static string Get(string key) {
-        string translatedKey = LocalizationManager.GetTermTranslation(key);
+        string translation = LocalizationManager.GetTermTranslation(key);
         // A missing term returns the key prefixed with "!", so untranslated text stays visible.
-        return (string.IsNullOrEmpty(translatedKey) ? "!" + key : translatedKey);
+        return (string.IsNullOrEmpty(translation) ? "!" + key : translation);
     }
 
     public static bool exists(string key) {
-        string translatedKey = LocalizationManager.GetTermTranslation(key);
-        return (!string.IsNullOrEmpty(translatedKey));
+        string translation = LocalizationManager.GetTermTranslation(key);
+        return (!string.IsNullOrEmpty(translation));
     }
 }

@@ -50,11 +50,11 @@ public class MovementTypeSetterPanel : AbstractSetterPanel {
     protected override float propertyToRead {
         get {
             if (Element != null && levelEditorSelectionManager.SelectedNode != null && Element.CurveChangeable) {
-                Keyframe[] elementCurve = levelEditorSelectionManager.SelectedNode.Element.Curve.keys;
+                Keyframe[] elementKeys = levelEditorSelectionManager.SelectedNode.Element.Curve.keys;
                 for (int i = 0; i < curves.Length; i++) {
                     // A curve is identified only by the in-tangents of its first two keys. Curves
                     // with fewer than two keys throw here.
-                    if (curves[i].keys[0].inTangent == elementCurve[0].inTangent && curves[i].keys[1].inTangent == elementCurve[1].inTangent)
+                    if (curves[i].keys[0].inTangent == elementKeys[0].inTangent && curves[i].keys[1].inTangent == elementKeys[1].inTangent)
                         return i;
                 }
             }

@@ -77,11 +77,11 @@ public class OneWayRotator : AbstractInteractableLevelElement
 				// Angle accumulates relative to the parent's rotation; for example, speed 1 with
 				// direction -1 and a fixed step of 0.02 turns by -2 degrees per call.
 				localRotation.z += direction * speed * Time.fixedDeltaTime * 100f;
-				Vector3 vector = localRotation;
-				vector.z += base.transform.eulerAngles.z;
+				Vector3 worldRotation = localRotation;
+				worldRotation.z += base.transform.eulerAngles.z;
 				// MoveRotation takes a world angle, so the parent's z rotation is added to the
 				// local angle.
-				myRigidbody.MoveRotation(vector.z);
+				myRigidbody.MoveRotation(worldRotation.z);
 			}
 			else
 			{

@@ -27,17 +27,17 @@ public class PlayerLoader : MonoBehaviour {
         if (forcedPlayerData != null) {
             playerData = forcedPlayerData;
         }
-        ExplosionController p = GetComponent<ExplosionController>();
-        if (p != null) {
-            p.createParticles(playerData);
+        ExplosionController explosionController = GetComponent<ExplosionController>();
+        if (explosionController != null) {
+            explosionController.createParticles(playerData);
         }
-        FacialExpressions f = GetComponent<FacialExpressions>();
-        if (f != null) {
-            f.PlaceFace(playerData);
+        FacialExpressions facialExpressions = GetComponent<FacialExpressions>();
+        if (facialExpressions != null) {
+            facialExpressions.PlaceFace(playerData);
         }
-        PlanetSoundController ps = GetComponent<PlanetSoundController>();
-        if (ps != null) {
-            ps.SetSounds(playerData);
+        PlanetSoundController planetSoundController = GetComponent<PlanetSoundController>();
+        if (planetSoundController != null) {
+            planetSoundController.SetSounds(playerData);
         }
     }
 }

@@ -21,8 +21,8 @@ public class PostGamePlanet : MonoBehaviour {
 			// the current index plus one.
 			int currentWorldID = GameObjectSingleton<GameInformation>.Instance.CurrentWorldData.World;
 			int nextWorldID = currentWorldID + 1;
-			PlayerData nextWorldData = GameObjectSingleton<GameInformation>.Instance.WorldDataFromIndex(nextWorldID).PlayerPlanet;
-			animator.GetComponentInChildren<FaceConstructor>().PlaceFace(nextWorldData);
+			PlayerData nextWorldPlanet = GameObjectSingleton<GameInformation>.Instance.WorldDataFromIndex(nextWorldID).PlayerPlanet;
+			animator.GetComponentInChildren<FaceConstructor>().PlaceFace(nextWorldPlanet);
 		} else {
 			animator.GetComponentInChildren<FaceConstructor>().PlaceFace(GameObjectSingleton<GameInformation>.Instance.CurrentPlayer);
 		}

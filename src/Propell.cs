@@ -22,7 +22,7 @@ public class Propell : MonoBehaviour
 	float angle;
 	float speed;
 
-	Vector3 vector;
+	Vector3 heading;
 
 	#region UNITY
 		// Use this for initialization
@@ -33,7 +33,7 @@ public class Propell : MonoBehaviour
 
 			// Heading 0 points up (+Y) and 90 points right (+X), so angles are measured clockwise
 			// from up.
-			vector = VectorFromAngle(angle, 1f);
+			heading = VectorFromAngle(angle, 1f);
 
 		}
 		
@@ -42,7 +42,7 @@ public class Propell : MonoBehaviour
 		{
 			var pos = transform.position;
 
-			pos += vector * speed * Time.deltaTime;
+			pos += heading * speed * Time.deltaTime;
 
 			transform.position = pos;
 		}

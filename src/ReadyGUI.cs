@@ -13,13 +13,13 @@ public class ReadyGUI : MonoBehaviour {
 
   private void Update() {
     // True while no demo is running.
-    bool levelDemoRunning = !LevelDemoController.instance.demoIsRunning;
+    bool noDemoRunning = !LevelDemoController.instance.demoIsRunning;
     // saidReady makes the countdown start only once. Until the trigger, the text shows "Ready?",
     // or "Watch closely!" while a demo runs.
-    if (!saidReady && levelDemoRunning && GameInput.triggerActivated(0,false)) {
+    if (!saidReady && noDemoRunning && GameInput.triggerActivated(0,false)) {
       StartCoroutine(countDown());
       saidReady = true;
-    } else if (!saidReady && levelDemoRunning) {
+    } else if (!saidReady && noDemoRunning) {
       text.text = "Ready?";
     } else if (!saidReady) {
       text.text = "Watch closely!";

@@ -21,9 +21,9 @@ public class RepositionIfLandscapeResolution : MonoBehaviour {
 	[SerializeField]
 	Transform leaderboardTransform;
 
-	float aspectRation;
+	float aspectRatio;
 	bool isLandScape;
-	Transform originalTransform;
+	Transform originalParent;
 	Vector3 originalPosition;
 
 	#region PROPERTIES
@@ -39,7 +39,7 @@ public class RepositionIfLandscapeResolution : MonoBehaviour {
 	#region UNITY
 	void Start ()
 	{
-		originalTransform = leaderboardTransform.parent;
+		originalParent = leaderboardTransform.parent;
 		originalPosition = leaderboardTransform.localPosition;
 	}
 	#endregion
@@ -55,7 +55,7 @@ public class RepositionIfLandscapeResolution : MonoBehaviour {
 		if(showBoardButton != null)
 			showBoardButton.SetActive(!state);
 
-		leaderboardTransform.SetParent(state ? landscapeParentTransform : originalTransform);
+		leaderboardTransform.SetParent(state ? landscapeParentTransform : originalParent);
 
 		leaderboardTransform.localPosition = state ? Vector3.zero : originalPosition;
 
@@ -66,8 +66,8 @@ public class RepositionIfLandscapeResolution : MonoBehaviour {
 	#endregion
 	#region UPDATE
 	void Update () {
-		aspectRation = (float)Screen.width / Screen.height;
-		if((aspectRation >= requiredRatio) != isLandScape)
+		aspectRatio = (float)Screen.width / Screen.height;
+		if((aspectRatio >= requiredRatio) != isLandScape)
 			SetLandscape(!isLandScape);
 	}
 

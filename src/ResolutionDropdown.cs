@@ -29,8 +29,6 @@ public class ResolutionDropdown : MonoBehaviour {
 
 		var opts = new List<string>();
 
-		var res = Screen.currentResolution;
-
 		for(int i = 0; i < resolutions.Count; i++)
 		{
 			var r = resolutions[i];

@@ -41,10 +41,10 @@ public class StarSky : MonoBehaviour {
     int starCount = Mathf.RoundToInt(xWidth * yWidth * density);
     stars = new GameObject[starCount];
     for (int i = 0; i < starCount; i++) {
-      GameObject star = (GameObject)Instantiate(starPrefab);
+      GameObject star = Instantiate(starPrefab);
       stars[i] = star;
-      float randX = xMin + ((float)Random.Range(0f, xWidth));
-      float randY = yMin + ((float)Random.Range(0f, yWidth));
+      float randX = xMin + Random.Range(0f, xWidth);
+      float randY = yMin + Random.Range(0f, yWidth);
       // z comes from the prefab. Position is set in world space after parenting, while scale is
       // local to this object.
       Vector3 starPosition = new Vector3(randX, randY, starPrefab.transform.position.z);

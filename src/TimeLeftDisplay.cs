@@ -151,10 +151,10 @@ public class TimeLeftDisplay : MonoBehaviour
         // Polls every 0.1 seconds until a PlayerResetter flagged as MainPlayer exists.
         while (targetPlayer == null)
         {
-            var tempObject = FindObjectsOfType<PlayerResetter>().Where(t => t.MainPlayer).FirstOrDefault();
-            if (tempObject != null)
+            var mainPlayer = FindObjectsOfType<PlayerResetter>().Where(t => t.MainPlayer).FirstOrDefault();
+            if (mainPlayer != null)
             {
-                targetPlayer = tempObject.transform;
+                targetPlayer = mainPlayer.transform;
             }
 
             yield return new WaitForSeconds(0.1f);

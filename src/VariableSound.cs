@@ -20,7 +20,6 @@ public class VariableSound : ScriptableObject
         // Float bounds are inclusive, so the defaults give a pitch from 0.7 to 1.3.
         float randomPitch = Random.Range(minimumPitch, maximumPitch);
 
-        RandomizedSound listItem = new RandomizedSound(randomClip, randomPitch, randomVolume);
-        return listItem;
+        return new RandomizedSound(randomClip, randomPitch, randomVolume);
     }
 }

@@ -113,12 +113,12 @@ public class WorldData : ScriptableObject
     /// </summary>
     void DoUnlock()
     {
-		string reserv = GameObjectSingleton<TwoPlayerManager>.Instance.Modifier+"World"+this.World+"IssUnlocked";
+		string unlockedKey = GameObjectSingleton<TwoPlayerManager>.Instance.Modifier+"World"+this.World+"IssUnlocked";
 
-		bool allreadyUnlocked = this.World == 1; 
-		if ( GameSaver.HasKey(reserv) ) 
+		bool alreadyUnlocked = this.World == 1; 
+		if ( GameSaver.HasKey(unlockedKey) ) 
 		{
-			allreadyUnlocked = GameSaver.LoadBool(reserv);
+			alreadyUnlocked = GameSaver.LoadBool(unlockedKey);
 		}
 
 		// Enough stars is not sufficient when a gate level is set: that level needs at least one
@@ -133,23 +133,23 @@ public class WorldData : ScriptableObject
 		}
 
 		// popup!
-		if ( ! allreadyUnlocked )
+		if ( ! alreadyUnlocked )
 		{
 			GameObjectSingleton<GameInformation>.Instance.PopupWorldUnlocked(this.World);
 		}
 
         this.Unlocked = true;
-		GameSaver.SaveBool(reserv, this.Unlocked);
+		GameSaver.SaveBool(unlockedKey, this.Unlocked);
     }
 
 	private void SearchForLevels ()
 	{
 		// Loads every LevelData under Resources and keeps those matching this world and the secret
 		// flag, sorted by level number.
-		var a  = Resources.LoadAll<LevelData>(string.Empty).Where(t => t.World == this.World && t.SecretLevel == SecretWorld);
-		a = a.OrderBy(t=>t.Level);
+		var levels  = Resources.LoadAll<LevelData>(string.Empty).Where(t => t.World == this.World && t.SecretLevel == SecretWorld);
+		levels = levels.OrderBy(t=>t.Level);
 
-		levelDatas = a.ToList();
+		levelDatas = levels.ToList();
 	}
 
 	/// <summary>
@@ -163,33 +163,33 @@ public class WorldData : ScriptableObject
 
 	public Material GetStaticColor ()
 	{
-		Material back = NewMaterial();
-		back.color = this.StaticColor;
+		Material material = NewMaterial();
+		material.color = this.StaticColor;
 		
-		return back;
+		return material;
 	}
 
 	public Material GetInteractableColor ()
 	{
-		Material back = NewMaterial();
-		back.color = this.interactableColor;
+		Material material = NewMaterial();
+		material.color = this.interactableColor;
 		
-		return back;
+		return material;
 	}
 
 	public Material GetPlayer1InteractableColor ()
 	{
-		Material back = NewMaterial();
-		back.color = this.player1InteractableColor;
+		Material material = NewMaterial();
+		material.color = this.player1InteractableColor;
 		
-		return back;
+		return material;
 	}
 
 	public Material GetPlayer2InteractableColor ()
 	{
-		Material back = NewMaterial();
-		back.color = this.player2InteractableColor;
+		Material material = NewMaterial();
+		material.color = this.player2InteractableColor;
 		
-		return back;
+		return material;
 	}
 }

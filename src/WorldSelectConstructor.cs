@@ -24,12 +24,12 @@ public class WorldSelectConstructor : AbstractDataDependantConstructor {
 			// Unlocked worlds keep the prefab's own position; locked ones are placed at the
 			// origin.
 			if ( GameObjectSingleton<GameInformation>.Instance.IsWorldUnlocked(worldIndex) ){
-				worldButtonObject = Instantiate(worldButtonPrefab, worldButtonPrefab.transform.position, Quaternion.identity, transform) as GameObject;
+				worldButtonObject = Instantiate(worldButtonPrefab, worldButtonPrefab.transform.position, Quaternion.identity, transform);
 			    worldButtonObject.GetComponent<WorldButton>().CreateButton(worldIndex, worldData.BonusWorld);
 				worldButtonObject.GetComponentInChildren<FaceConstructor>().PlaceFace(worldData.PlayerPlanet);
 
 			} else {
-				worldButtonObject = Instantiate(lockedWorldPrefab, Vector3.zero, Quaternion.identity, transform) as GameObject;
+				worldButtonObject = Instantiate(lockedWorldPrefab, Vector3.zero, Quaternion.identity, transform);
                 // Locked bonus worlds still show their bonus marker.
                 if (worldData.BonusWorld)
                 {

@@ -148,12 +148,12 @@ public class WorldSelectSlider : MonoBehaviour {
     releasePoint = scrollRect.horizontalNormalizedPosition;
     // Starts at 1, the whole normalized range, so some point always wins. On a tie the earlier
     // index is kept.
-    float closestPointFloat = 1;
+    float closestDistance = 1;
     for (int i = 0; i < snapPoints.Count; i++) {
       float dif = Mathf.Abs(releasePoint - snapPoints[i]);
-      if (dif < closestPointFloat) {
+      if (dif < closestDistance) {
         closestPoint = i;
-        closestPointFloat = dif;
+        closestDistance = dif;
       }
     }
     SetButtonState(closestPoint, true);
@@ -195,10 +195,10 @@ public class WorldSelectSlider : MonoBehaviour {
     if (delay != 0f) {
       StopDrag();
     }
-    float duration = 0f;
-    while (duration < 1.0f) {
-      scrollRect.horizontalNormalizedPosition = Mathf.Lerp(releasePoint, TargetPoint, curve.Evaluate(duration));
-      duration += Time.deltaTime / lerpTime;
+    float progress = 0f;
+    while (progress < 1.0f) {
+      scrollRect.horizontalNormalizedPosition = Mathf.Lerp(releasePoint, TargetPoint, curve.Evaluate(progress));
+      progress += Time.deltaTime / lerpTime;
       yield return new WaitForFixedUpdate();
     }
     scrollRect.horizontalNormalizedPosition = Mathf.Lerp(releasePoint, TargetPoint, curve.Evaluate(1f));

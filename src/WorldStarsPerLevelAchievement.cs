@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Syrolin;
 
@@ -50,10 +49,9 @@ public class WorldStarsPerLevelAchievement : AbstractAchievement
     {
         base.CheckAchievement();
 
-        List<LevelData> list = worldToCheck.levelDatas;
         int total = 0;
 
-        foreach (LevelData data in list)
+        foreach (LevelData data in worldToCheck.levelDatas)
         {
             if (data.HighestStarsAchieved >= starsNeedPerLevel)
             {

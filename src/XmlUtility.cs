@@ -31,8 +31,8 @@ public static class XmlUtility
 		get {
 			string tPath = string.Empty;
 			try{
-				IntPtr tFilesDir = AndroidJNI.FindClass("android/content/ContextWrapper");
-				IntPtr tGetFilesDir = AndroidJNIHelper.GetMethodID (tFilesDir, "getFilesDir", "()Ljava/io/File;");
+				IntPtr contextWrapperClass = AndroidJNI.FindClass("android/content/ContextWrapper");
+				IntPtr tGetFilesDir = AndroidJNIHelper.GetMethodID (contextWrapperClass, "getFilesDir", "()Ljava/io/File;");
 				using ( AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer") )
 					using ( AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity") )
 					{
@@ -110,8 +110,7 @@ public static class XmlUtility
 		// ".../levels//XmlData1-1.xml".
 		string TempPath = ResourcesDataPath + Path.DirectorySeparatorChar;
 		string tempName = XmlUtility.GenerateFileName(inputData.world, inputData.level);
-		LevelXml actualLevel = inputData;
-		string mydata = XmlUtility.SerializeObject(actualLevel);
+		string mydata = XmlUtility.SerializeObject(inputData);
 		// CREATION OF THE FILE
 		XmlUtility.CreateXML(mydata, TempPath, tempName);
 
@@ -125,8 +124,7 @@ public static class XmlUtility
 	public static string SaveXml(LevelXml inputData, string worldName, string levelName){
 		string TempPath = userDataPath + Path.DirectorySeparatorChar + userFolder;
 		string tempName = worldName + Path.DirectorySeparatorChar +levelName + fileExtention;
-		LevelXml actualLevel = inputData;
-		string mydata = XmlUtility.SerializeObject(actualLevel);
+		string mydata = XmlUtility.SerializeObject(inputData);
 		// CREATION OF THE FILE
 		XmlUtility.CreateXML(mydata, TempPath, tempName);
 		return mydata;

@@ -21,20 +21,20 @@ namespace TalroDor.VSRATE
 		}
 
 		/// <summary>
-		/// num is zero-based and must be below stars.Length. For example, num 2 lights stars 0 to 2
-		/// and hides the rest.
+		/// starIndex is zero-based and must be below stars.Length. For example, starIndex 2 lights
+		/// stars 0 to 2 and hides the rest.
 		/// </summary>
-		public void OnClicked (int num)
+		public void OnClicked (int starIndex)
 		{
-			for (int i = 0; i <= num; i++) {
+			for (int i = 0; i <= starIndex; i++) {
 				SetColorAlpha(stars[i], 1);
 			}
-			for (int i = num+1; i < stars.Length; i++) {
+			for (int i = starIndex+1; i < stars.Length; i++) {
 				SetColorAlpha(stars[i], 0);
 			}
             if (onNewratingEvent != null)
             {
-                onNewratingEvent.Invoke(num);
+                onNewratingEvent.Invoke(starIndex);
             }
 		}
 
